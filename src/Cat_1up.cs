@@ -24,7 +24,7 @@ public class cat_1up : MonoBehaviour
 	void totta()
 	{
 		hr.godde.zanki++;
-		hr.playsnd_num(6);
+		hr.playsnd_num(6,transform.position);
 		Destroy(Instantiate(eff,transform.position,Quaternion.identity),2);
 		Destroy(gameObject);
 	}

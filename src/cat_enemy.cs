@@ -2513,7 +2513,7 @@ public class cat_enemy : cat_basic {
 				
 				sprren[0].sprite = spr[0];
 				
-				emit(prefab_exp_sub,transform.position);
+				emit(prefab_exp_sub,transform.position,Vector3.zero);
 			}
 			
 			wakegamtr(7);

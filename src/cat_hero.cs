@@ -1225,7 +1225,7 @@ public class cat_hero : cat_basic
 
 				//条件が揃っていないと、kasu不発
 
-				if (bombok == false) {
+				else {
 					//警告ボイス
 					playsnd("snd_bombkasu",transform.position);
 				}

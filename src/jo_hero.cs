@@ -92,6 +92,9 @@ public class jo_hero : ud_basic
 		{
 			normalsousa();
 			shoot();
+			if (chr.godde.keyc == 1)
+				foreach (Collider sirabe in Physics.OverlapSphere(transform.position, 1.5f, search_objs))
+					if (sirabe.GetComponent<jo_search>() != null) { search_naiyou = sirabe.GetComponent<jo_search>(); movesct(30); }
 
 			if(chr.godde.leverdir.sqrMagnitude == 0)
 			{

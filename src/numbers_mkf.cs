@@ -77,6 +77,7 @@ public class numbers_mkf : MonoBehaviour
             // Stops at the first missing sprite, leaving the higher digits uncoloured.
             if (suujis[i] == null) { return; }
             string namee = name + suuji[i].ToString();
+            suujis[i].sprite = Resources.Load<Sprite>(namee);
             // Digit groups are coloured by magnitude: indices 4-7 orange, 8-11 red, 12 and up
             // magenta.
             if (i >= 4 && i < 8)
