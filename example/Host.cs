@@ -22,7 +22,7 @@ public class Host
 	public static void scene(string name, Action build) { scenes[name] = (scenes.Count, build); }
 	static Host()
 	{
-		scene("logo", others.logo);
+		others.registerlogo();
 		shooter.register();
 		others.register();
 	}

@@ -4,6 +4,18 @@ using UnityEngine;
 
 public static partial class others
 {
-	public static void logo() { }
-	public static void register() { }
+	static partial void logo();
+	static partial void eu();
+	static partial void runner();
+	static partial void jo();
+	static partial void shared();
+	/// <summary>The logo scene, at build index 0.</summary>
+	public static void registerlogo() { logo(); }
+	public static void register()
+	{
+		eu();
+		runner();
+		jo();
+		shared();
+	}
 }

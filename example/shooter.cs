@@ -4,8 +4,12 @@ using UnityEngine;
 
 public static partial class shooter
 {
+	static partial void play();
+	static partial void menus();
+	/// <summary>01_play_all and stage0..stage6 (play), then 00_title, 02_ending, 03_ranking (menus).</summary>
 	public static void register()
 	{
-		Host.scene("00_title", () => { });
+		play();
+		menus();
 	}
 }
