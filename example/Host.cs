@@ -17,6 +17,9 @@ public class Host
 	public List<string> events = new List<string>();
 	public Action<string> output = Console.WriteLine;
 
+	static readonly Dictionary<string, Func<string>> shows = new Dictionary<string, Func<string>>();
+	/// <summary>Adds what a scene shows a player to the status line while that scene is loaded.</summary>
+	public static void show(string scene, Func<string> what) { shows[scene] = what; }
 	public static readonly Dictionary<string, (int index, Action build)> scenes = new Dictionary<string, (int, Action)>();
 	/// <summary>Adds a scene builder; build indexes follow the order of registration.</summary>
 	public static void scene(string name, Action build) { scenes[name] = (scenes.Count, build); }
@@ -93,9 +96,11 @@ public class Host
 		GameObject hero = GameObject.Find("hero");
 		if (hero != null)
 			s += " hero " + f(hero.transform.position.x) + "," + f(hero.transform.position.y) + "," + f(hero.transform.position.z) + " state " + state(hero);
+		foreach (string sc in Engine.scenes())
+			if (shows.TryGetValue(sc, out var what)) s += " " + what();
 		return s;
 	}
-	static string f(float v) { return v.ToString("0.00", CultureInfo.InvariantCulture); }
+	public static string f(float v) { return v.ToString("0.00", CultureInfo.InvariantCulture); }
 	static object state(GameObject hero)
 	{
 		foreach (MonoBehaviour m in hero.GetComponents<MonoBehaviour>())

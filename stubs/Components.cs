@@ -215,6 +215,7 @@ namespace UnityEngine
 			chunk(png, "IHDR", ihdr);
 			chunk(png, "IDAT", z.ToArray());
 			chunk(png, "IEND", new byte[0]);
+			Engine.log("png encoded " + width + "x" + height + ", " + png.Length + " bytes");
 			return png.ToArray();
 		}
 		static void be(byte[] b, int at, uint v) { b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v; }

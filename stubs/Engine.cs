@@ -33,6 +33,7 @@ namespace UnityEngine
 			activescene = null; buildingscene = null; errors.Clear(); deferring = false; fixedaccum = 0; frame = 0; trace = null;
 			Time.reset(); Input.SetKeys(new KeyCode[0], Vector3.zero); Input.SetKeys(new KeyCode[0], Vector3.zero);
 			Random.InitState(0); Resources.cache.Clear(); Camera.cams.Clear();
+			Physics.reset();
 		}
 		public static void RegisterScene(string name, int buildIndex, Action build) { builders[name] = (buildIndex, build); }
 		internal static string scenename(int index) { return builders.FirstOrDefault(b => b.Value.index == index).Key; }
@@ -81,12 +82,12 @@ namespace UnityEngine
 			try { object r = m.Invoke(b, args); if (r is IEnumerator e) startroutine(b, e, null); }
 			catch (TargetInvocationException e) { fail(b, name, e.InnerException); }
 		}
-		/// <summary>Sends a message to every enabled script on the object (as the engine's trigger calls do).</summary>
+		/// <summary>Sends a message to every script on the object, disabled ones too, as the engine's trigger calls do.</summary>
 		public static void SendToObject(GameObject g, string name, object arg)
 		{
 			if (g.destroyed || !g.activeInHierarchy) return;
 			foreach (Component c in g.components.ToList())
-				if (c is MonoBehaviour m && !m.destroyed && m.enabled) send(m, name, arg);
+				if (c is MonoBehaviour m && !m.destroyed) send(m, name, arg);
 		}
 
 		internal static void wake(Component c)

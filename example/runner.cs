@@ -1,0 +1,228 @@
+// Scene builders of the logo (ud_circlelogo), the runner (dsm_*), the shooting test (pi_*) and the
+// shared scripts (ud_bullet, ud_chara, ud_tenmetsu, ud_effects, ud_billboard, ud_uvscroller,
+// scrnsht, jo_test): only the objects and prefabs the scripts look up, blank sprites. A "shows"
+// object logs what a screen would show (--trace prints it as "log ...").
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static partial class others
+{
+	/// <summary>logo at build index 0: Z or 4 s fades it and loads scene 1.</summary>
+	static partial void logo() { Host.scene("logo", rs_logo); }
+	/// <summary>runner (dsm_*) and pi_test (pi_*).</summary>
+	static partial void runner()
+	{
+		Host.scene("runner", rs_runner);
+		Host.scene("pi_test", rs_pi);
+	}
+	/// <summary>shared: ud_bullet shots, a ud_chara character, the effect scripts, scrnsht and jo_test.</summary>
+	static partial void shared() { Host.scene("shared", rs_shared); }
+
+	static void rs_logo()
+	{
+		build.with<ud_god>("god");
+		SpriteRenderer r = build.spr("logo");
+		ud_circlelogo l = r.gameObject.AddComponent<ud_circlelogo>();
+		l.animat = build.sprites("logo", 8);
+		l.animmmmm = r.gameObject.AddComponent<Animator>();
+	}
+
+	/// <summary>A solid box on a layer.</summary>
+	static GameObject rs_solid(string name, float x, float y, float z, Vector3 size, int layer = 0)
+	{
+		GameObject g = build.obj(name, null, x, y, z);
+		g.AddComponent<BoxCollider>().size = size;
+		g.layer = layer;
+		return g;
+	}
+
+	/// <summary>A floor whose texture ud_uvscroller scrolls.</summary>
+	static ud_uvscroller rs_floor(float y, Vector3 size)
+	{
+		GameObject g = rs_solid("floor", 0, y, 0, size);
+		ud_uvscroller u = g.AddComponent<ud_uvscroller>();
+		u.msh = g.AddComponent<MeshRenderer>();
+		return u;
+	}
+
+	static void rs_shows(float every, Func<string> what)
+	{
+		rs_show s = build.with<rs_show>("shows");
+		s.every = every;
+		s.what = what;
+	}
+	static string rs_f(float v) { return v.ToString("0.00", CultureInfo.InvariantCulture); }
+
+	static void rs_runner()
+	{
+		build.with<ud_god>("god");
+		build.camera("camera", 0, 6, -12);
+		ud_uvscroller uvs = rs_floor(-0.5f, new Vector3(40, 1, 20));
+		GameObject partic = build.prefab("coin_partic", g => g.AddComponent<ParticleSystem>());
+		GameObject coin = build.prefab("coin", g =>
+		{
+			dsm_coin c = g.AddComponent<dsm_coin>();
+			c.partic = partic;
+			c.nakami = build.spr("coin_nakami", g.transform).transform;
+		});
+
+		GameObject hero = build.obj("hero", null, 0, 1, 0);
+		hero.tag = "hero";
+		hero.AddComponent<CharacterController>();
+		dsm_hero h = hero.AddComponent<dsm_hero>();
+		h.chr.fall_and_land = h.chr.grav_ity_on = true;
+		h.chr.spd = 4;
+		h.chr.pos_t = new[] { build.spr("hero_body", hero.transform).transform };
+		h.chr.anim = new[] { hero.AddComponent<Animator>() };
+		h.uvs = uvs;
+		h.prefab_coin = coin;
+		// playsnd: 0 jump, 1 landing, 2 coin.
+		h.auds = new[] { build.with<AudioSource>("snd_jump"), build.with<AudioSource>("snd_land"), build.with<AudioSource>("snd_coin") };
+
+		// Obstacles drift left with the track into the hero's lane.
+		foreach (var (type, x) in new[] { ("bomb", 8f), ("toge", 16f) })
+		{
+			dsm_enemy e = build.with<dsm_enemy>(type, null, x, 1, 0);
+			e.tag = "enemy";
+			e.chr.objtype = type;
+			e.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+			build.spr(type + "_body", e.transform);
+		}
+		rs_shows(0.5f, () => "floor offset " + rs_f(uvs.msh.material.mainTextureOffset.x) + ", coins " + Engine.live().Count(g => g.name == "coin(Clone)"));
+	}
+
+	static void rs_pi()
+	{
+		build.with<ud_god>("god");
+		rs_solid("floor", 0, -0.5f, 0, new Vector3(40, 1, 40));
+		// Walls on layer 10: the aim ray's mask and the bullets' stop.
+		rs_solid("wall", 0, 2, 10, new Vector3(20, 4, 1), 10);
+		rs_solid("wall_side", 10, 2, 0, new Vector3(1, 4, 20), 10);
+		GameObject eff = build.prefab("eff_wall", g => g.AddComponent<ParticleSystem>());
+		GameObject bullet = build.prefab("pi_bullet", g =>
+		{
+			g.AddComponent<pi_bullet>().eff_wall = eff;
+			SphereCollider s = g.AddComponent<SphereCollider>();
+			s.isTrigger = true;
+			s.radius = 0.1f;
+		});
+
+		GameObject hero = build.obj("hero", null, 0, 1, 0);
+		hero.tag = "hero";
+		hero.AddComponent<CharacterController>();
+		pi_hero p = hero.AddComponent<pi_hero>();
+		p.chr.fall_and_land = p.chr.grav_ity_on = true;
+		p.chr.spd = 4;
+		// pos_t: 0 the view (the camera turns with it), 1 the muzzle.
+		Transform view = build.obj("view", hero.transform, 0, 0.6f, 0).transform;
+		build.with<Camera>("camera", view).tag = "MainCamera";
+		p.chr.pos_t = new[] { view, build.obj("muzzle", view, 0.3f, -0.3f, 0.8f).transform };
+		p.chr.pass_prefab = new[] { bullet };
+		p.aimat = build.obj("aim", null, 0, 1.6f, 9.5f).transform;
+		p.aimmask = 1 << 10;
+		rs_shows(0.5f, () => "view yaw " + rs_f(view.eulerAngles.y) + " pitch " + rs_f(view.eulerAngles.x) + ", aim " + rs_f(p.aimat.position.x) + "," + rs_f(p.aimat.position.y) + "," + rs_f(p.aimat.position.z));
+	}
+
+	/// <summary>A moving ud_bullet with a small trigger, flying along its right axis.</summary>
+	static ud_bullet rs_shot(GameObject g, float spd)
+	{
+		ud_bullet b = g.AddComponent<ud_bullet>();
+		b.moving = true;
+		b.chr.spd = spd;
+		SphereCollider s = g.AddComponent<SphereCollider>();
+		s.isTrigger = true;
+		s.radius = 0.1f;
+		return b;
+	}
+
+	static void rs_shared()
+	{
+		build.with<ud_god>("god");
+		build.camera("camera").gameObject.AddComponent<scrnsht>();
+		ud_uvscroller uvs = rs_floor(-4, new Vector3(20, 1, 4));
+		uvs.scrolspd = new Vector2(0.5f, 0);
+
+		// U2: a character walking right falls onto the floor and lands.
+		GameObject hero = build.obj("hero", null, -6, 0, 0);
+		hero.AddComponent<CharacterController>();
+		ud_chara c = hero.AddComponent<ud_chara>();
+		c.auto_run = c.fall_and_land = c.grav_ity_on = true;
+		c.selfmoving = new Vector3(1, 0, 0);
+		build.spr("nakami", hero.transform);
+
+		// U6 and ud_tenmetsu: jo_test walks right past the origin, freshly damaged.
+		jo_test t = build.with<jo_test>("jo_test", null, -3, 2, 0);
+		t.chr.selfmoving = new Vector3(1, 0, 0);
+		t.chr.damaged_flick = t.chr.damaged_lit = 1.5f;
+		ud_tenmetsu blink = build.spr("nakami", t.transform).gameObject.AddComponent<ud_tenmetsu>();
+		blink.affectchr = t;
+
+		// ud_effects tilts at random and keeps kotei upright; the billboards face the camera or
+		// follow the effect in 15-degree steps.
+		ud_effects eff = build.with<ud_effects>("effect", null, 4, 2, 0);
+		eff.randrol = 45;
+		eff.kotei = build.spr("effect_kotei", eff.transform, 0, 1, 0).transform;
+		ud_billboard step = build.spr("billboard_step", eff.transform, 1, 0, 0).gameObject.AddComponent<ud_billboard>();
+		step.fix = false;
+		step.rolseigen = true;
+		step.seigenn_oya = eff.transform;
+		ud_billboard face = build.spr("billboard", null, 6, 2, 0).gameObject.AddComponent<ud_billboard>();
+		face.fix = false;
+		face.tomaincamera = true;
+
+		// U1: a shot that slows and expires, one that leaves the screen, one that stops on a wall,
+		// and four that burst mid-way into a blast that hits (its life is below zero), the fourth
+		// hit dropping an item.
+		GameObject hit = build.prefab("hit", g => g.AddComponent<ParticleSystem>());
+		GameObject item = build.prefab("item", g => g.AddComponent<SpriteRenderer>().sprite = build.sprite("item"));
+		build.with<AudioSource>("snd_hit");
+		GameObject blast = build.prefab("blast", g =>
+		{
+			ud_bullet b = g.AddComponent<ud_bullet>();
+			b.life = -1;
+			b.eff_hit = hit;
+			b.eff_hit_item = item;
+			b.snd_hit = "snd_hit";
+		});
+		ud_bullet slow = rs_shot(build.obj("shot", null, -8, 3, 0), 6);
+		slow.gensoku = 2;
+		slow.lifetime = 2.5f;
+		ud_bullet away = rs_shot(build.obj("shot_out", null, 8, -1, 0), 8);
+		away.immortaltime = away.gamengai_destroy = true;
+		away.gamensiz = new Vector3(12, 8, 0);
+		ud_bullet walled = rs_shot(build.obj("shot_wall", null, -8, 1, 0), 6);
+		walled.immortaltime = true;
+		walled.bullet_type = "normal";
+		build.spr("wall", null, -4, 1, 0).gameObject.AddComponent<BoxCollider>().tag = "terrain";
+		for (int i = 0; i < 4; i++)
+		{
+			ud_bullet b = rs_shot(build.obj("burst" + i, null, -8 - i, 5, 0), 4);
+			b.immortaltime = b.tochu_blast = true;
+			b.tochu_blast_pos = new Vector3(0, 5, 0);
+			b.tochu_blast_obj = blast;
+		}
+
+		Renderer blinkr = blink.GetComponent<Renderer>();
+		rs_shows(0.5f, () => "shot spd " + (slow ? rs_f(slow.chr.spd) : "gone") + ", item count " + GameObject.Find("god").GetComponent<ud_god>().itemcnt
+			+ ", hero aerial " + c.aerial + ", jo_test sa " + rs_f(t.sa) + ", blink shown " + blinkr.enabled + " tint " + blinkr.material.GetColor("_Tenmetsu")
+			+ ", effect z " + rs_f(eff.transform.eulerAngles.z) + " kotei z " + rs_f(eff.kotei.eulerAngles.z) + " step z " + rs_f(step.transform.eulerAngles.z)
+			+ ", billboard fwd " + face.transform.forward + ", floor offset " + rs_f(uvs.msh.material.mainTextureOffset.x));
+	}
+}
+
+/// <summary>The host's display: logs what the screen would show every so often.</summary>
+public class rs_show : MonoBehaviour
+{
+	[NonSerialized] public float every = 0.5f;
+	[NonSerialized] public Func<string> what;
+	float grd;
+	void LateUpdate()
+	{
+		grd += Time.deltaTime;
+		if (grd < every - 1e-4f) return;
+		grd = 0;
+		Debug.Log(what());
+	}
+}
