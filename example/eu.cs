@@ -3,6 +3,7 @@
 // one-way platform (tag "oneway", see stubs/Prime31), a weapon, two kani1 enemies and enemy shots.
 // Characters carry Prime31.CharacterController2D with a trigger BoxCollider2D (feet at the pivot),
 // so they pass through each other and only the floor, wall and platform stop them.
+using System.Linq;
 using UnityEngine;
 using Prime31;
 
@@ -12,6 +13,12 @@ public static partial class others
 	{
 		Host.scene("all_area", all_area);
 		Host.scene("area_0", area_0);
+		// Status: the camera rig, the middle wipe tile's size, the shadow text; each kani1 (x, state, life) and debris.
+		Host.show("all_area", () => "camera " + Host.f(GameObject.Find("camera_rig").transform.position.x) + "," + Host.f(GameObject.Find("camera_rig").transform.position.y)
+			+ " wipe " + Host.f(GameObject.Find("wipe").transform.GetChild(31).localScale.x) + " text '" + GameObject.Find("dbgtxt_shadow").GetComponent<TextMesh>().text + "'");
+		Host.show("area_0", () => string.Join(" ", Engine.live().Select(g => g.GetComponent<eu_enemy>()).Where(e => e != null)
+			.Select(e => e.name + " " + Host.f(e.transform.position.x) + " s" + e.sct + " life " + e.life))
+			+ " debris " + Engine.live().Count(g => g.name == "hahen_piece"));
 	}
 
 	/// <summary>The character's own box: a trigger, so shots and pickups find it, and the controller moves it.</summary>
@@ -83,7 +90,7 @@ public static partial class others
 		cam.orthographic = true;
 		eu_camera ec = cam.gameObject.AddComponent<eu_camera>();
 		ec.tgt = h; ec.mokuhyou = rig.transform;
-		h.pos_tr = new Transform[] { hero.transform, rig.transform, muzzle, body.transform };
+		h.pos_tr = new Transform[] { null, rig.transform, muzzle, body.transform };
 
 		// Sounds by index: 0 landing, 1 damage, 2 swing, 3 shot, 4 bullet hit, 5 pickup.
 		string[] se = { "se_land", "se_damage", "se_swing", "se_shot", "se_hit", "se_pickup" };

@@ -28,15 +28,15 @@ public static partial class others
 			g.AddComponent<ud_sound>();
 		}
 
-		// floor and walls: room A x -12..10, room B x 10..34, z -8..8, a doorway at x 10, z -1.5..1.5
-		GameObject floor = jo_block("floor", 11, -0.5f, 0, 46, 1, 18, 0);
+		// floor and walls (higher than a jump): room A x -12..10, room B x 10..34, z -8..8, a doorway at x 10, z -1.5..1.5
+		GameObject floor = jo_block("floor", 11, -0.5f, 0, 50, 1, 22, 0);
 		floor.AddComponent<jo_ita>().bai = 2;
-		jo_block("wall_n", 11, 1.5f, 8.5f, 46, 3, 1, jo_wall);
-		jo_block("wall_s", 11, 1.5f, -8.5f, 46, 3, 1, jo_wall);
-		jo_block("wall_w", -12.5f, 1.5f, 0, 1, 3, 18, jo_wall);
-		jo_block("wall_e", 34.5f, 1.5f, 0, 1, 3, 18, jo_wall);
-		jo_block("wall_mid_n", 10, 1.5f, 4.75f, 1, 3, 6.5f, jo_wall);
-		jo_block("wall_mid_s", 10, 1.5f, -4.75f, 1, 3, 6.5f, jo_wall);
+		jo_block("wall_n", 11, 4, 8.5f, 46, 8, 1, jo_wall);
+		jo_block("wall_s", 11, 4, -8.5f, 46, 8, 1, jo_wall);
+		jo_block("wall_w", -12.5f, 4, 0, 1, 8, 18, jo_wall);
+		jo_block("wall_e", 34.5f, 4, 0, 1, 8, 18, jo_wall);
+		jo_block("wall_mid_n", 10, 4, 4.75f, 1, 8, 6.5f, jo_wall);
+		jo_block("wall_mid_s", 10, 4, -4.75f, 1, 8, 6.5f, jo_wall);
 
 		// prefabs
 		GameObject hit = build.prefab("eff_hit", g => g.AddComponent<MeshRenderer>());

@@ -1,24 +1,50 @@
 // Scene builders of the logo (ud_circlelogo), the runner (dsm_*), the shooting test (pi_*) and the
 // shared scripts (ud_bullet, ud_chara, ud_tenmetsu, ud_effects, ud_billboard, ud_uvscroller,
-// scrnsht, jo_test): only the objects and prefabs the scripts look up, blank sprites. A "shows"
-// object logs what a screen would show (--trace prints it as "log ...").
-using System;
-using System.Globalization;
+// scrnsht, jo_test): only the objects and prefabs the scripts look up, blank sprites. Each scene adds
+// what a screen would show to the status line (Host.show).
 using System.Linq;
 using UnityEngine;
 
 public static partial class others
 {
 	/// <summary>logo at build index 0: Z or 4 s fades it and loads scene 1.</summary>
-	static partial void logo() { Host.scene("logo", rs_logo); }
+	static partial void logo()
+	{
+		Host.scene("logo", rs_logo);
+		Host.show("logo", () => "logo " + rs_get<SpriteRenderer>("logo")?.sprite + " " + rs_get<Animator>("logo")?.state);
+	}
 	/// <summary>runner (dsm_*) and pi_test (pi_*).</summary>
 	static partial void runner()
 	{
 		Host.scene("runner", rs_runner);
+		Host.show("runner", () => "floor offset " + Host.f(rs_get<MeshRenderer>("floor").material.mainTextureOffset.x)
+			+ " coins " + Engine.live().Count(g => g.name == "coin(Clone)"));
 		Host.scene("pi_test", rs_pi);
+		Host.show("pi_test", () =>
+		{
+			Transform view = Host.find("view").transform, aim = Host.find("aim").transform;
+			return "view yaw " + Host.f(view.eulerAngles.y) + " pitch " + Host.f(view.eulerAngles.x) + " aim " + rs_v(aim.position);
+		});
 	}
 	/// <summary>shared: ud_bullet shots, a ud_chara character, the effect scripts, scrnsht and jo_test.</summary>
-	static partial void shared() { Host.scene("shared", rs_shared); }
+	static partial void shared()
+	{
+		Host.scene("shared", rs_shared);
+		Host.show("shared", () =>
+		{
+			ud_bullet shot = rs_get<ud_bullet>("shot");
+			Renderer blink = Host.find("jo_test").transform.Find("nakami").GetComponent<Renderer>();
+			return "| shot " + (shot ? Host.f(shot.chr.spd) : "gone") + " itemcnt " + rs_get<ud_god>("god").itemcnt
+				+ " | hero aerial " + rs_get<ud_chara>("hero").aerial + " | jo_test sa " + Host.f(rs_get<jo_test>("jo_test").sa)
+				+ " | blink " + (blink.enabled ? "shown" : "hidden") + " tint " + Host.f(blink.material.GetColor("_Tenmetsu").r)
+				+ " | effect z " + Host.f(Host.find("effect").transform.eulerAngles.z) + " kotei z " + Host.f(Host.find("effect_kotei").transform.eulerAngles.z)
+				+ " step z " + Host.f(Host.find("billboard_step").transform.eulerAngles.z) + " billboard fwd " + rs_v(Host.find("billboard").transform.forward)
+				+ " | floor offset " + Host.f(rs_get<MeshRenderer>("floor").material.mainTextureOffset.x);
+		});
+	}
+
+	static T rs_get<T>(string name) where T : Component { GameObject g = Host.find(name); return g == null ? null : g.GetComponent<T>(); }
+	static string rs_v(Vector3 v) { return Host.f(v.x) + "," + Host.f(v.y) + "," + Host.f(v.z); }
 
 	static void rs_logo()
 	{
@@ -46,14 +72,6 @@ public static partial class others
 		u.msh = g.AddComponent<MeshRenderer>();
 		return u;
 	}
-
-	static void rs_shows(float every, Func<string> what)
-	{
-		rs_show s = build.with<rs_show>("shows");
-		s.every = every;
-		s.what = what;
-	}
-	static string rs_f(float v) { return v.ToString("0.00", CultureInfo.InvariantCulture); }
 
 	static void rs_runner()
 	{
@@ -90,7 +108,6 @@ public static partial class others
 			e.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 			build.spr(type + "_body", e.transform);
 		}
-		rs_shows(0.5f, () => "floor offset " + rs_f(uvs.msh.material.mainTextureOffset.x) + ", coins " + Engine.live().Count(g => g.name == "coin(Clone)"));
 	}
 
 	static void rs_pi()
@@ -122,7 +139,6 @@ public static partial class others
 		p.chr.pass_prefab = new[] { bullet };
 		p.aimat = build.obj("aim", null, 0, 1.6f, 9.5f).transform;
 		p.aimmask = 1 << 10;
-		rs_shows(0.5f, () => "view yaw " + rs_f(view.eulerAngles.y) + " pitch " + rs_f(view.eulerAngles.x) + ", aim " + rs_f(p.aimat.position.x) + "," + rs_f(p.aimat.position.y) + "," + rs_f(p.aimat.position.z));
 	}
 
 	/// <summary>A moving ud_bullet with a small trigger, flying along its right axis.</summary>
@@ -203,26 +219,5 @@ public static partial class others
 			b.tochu_blast_pos = new Vector3(0, 5, 0);
 			b.tochu_blast_obj = blast;
 		}
-
-		Renderer blinkr = blink.GetComponent<Renderer>();
-		rs_shows(0.5f, () => "shot spd " + (slow ? rs_f(slow.chr.spd) : "gone") + ", item count " + GameObject.Find("god").GetComponent<ud_god>().itemcnt
-			+ ", hero aerial " + c.aerial + ", jo_test sa " + rs_f(t.sa) + ", blink shown " + blinkr.enabled + " tint " + blinkr.material.GetColor("_Tenmetsu")
-			+ ", effect z " + rs_f(eff.transform.eulerAngles.z) + " kotei z " + rs_f(eff.kotei.eulerAngles.z) + " step z " + rs_f(step.transform.eulerAngles.z)
-			+ ", billboard fwd " + face.transform.forward + ", floor offset " + rs_f(uvs.msh.material.mainTextureOffset.x));
-	}
-}
-
-/// <summary>The host's display: logs what the screen would show every so often.</summary>
-public class rs_show : MonoBehaviour
-{
-	[NonSerialized] public float every = 0.5f;
-	[NonSerialized] public Func<string> what;
-	float grd;
-	void LateUpdate()
-	{
-		grd += Time.deltaTime;
-		if (grd < every - 1e-4f) return;
-		grd = 0;
-		Debug.Log(what());
 	}
 }

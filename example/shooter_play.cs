@@ -304,7 +304,11 @@ public static partial class shooter
 			child.oyasan = rot;
 			pl_gun("gun_death", g.transform, ebullet, 0.5f, 0.3f, 3, 40).death_awake = true;
 		});
-		GameObject kurage = build.prefab("kurage", g => pl_enemy(g, "kurage", 20, 100, 0, exp, hahen, item).selfmoving = new Vector3(-2, -0.2f, 0));
+		GameObject kurage = build.prefab("kurage", g => {
+			cat_enemy e = pl_enemy(g, "kurage", 20, 100, 0, exp, hahen, item);
+			e.selfmoving = new Vector3(-2, -0.2f, 0);
+			e.yokoscroll = true;
+		});
 		GameObject carrier = build.prefab("itemcarry", g => {
 			cat_enemy e = pl_enemy(g, "itemcarry", 20, 300, 0, exp, hahen, item);
 			e.gam_tr = new GameObject[] { powitem };
@@ -334,7 +338,7 @@ public static partial class shooter
 		// Stage music fader, then the boss with its intro.
 		GameObject fader = pl_asleep(build.obj("bgmfader"));
 		fader.AddComponent<cat_enemy>().charatype = "bgmfader";
-		pl_waker(depth.transform, -12, fader);
+		pl_waker(depth.transform, -4, fader);
 		pl_waker(depth.transform, -15, pl_boss(exp, hahen, ebullet));
 
 		// Terrain follows the depth scroll; the background swaps once past x 80.
@@ -345,7 +349,7 @@ public static partial class shooter
 		haikei.haikeis = new GameObject[] { pl_sprobj("bg_a", haikei.transform), pl_asleep(pl_sprobj("bg_b", haikei.transform)) };
 
 		// Items: a power-up, a 1up, a loose cat.
-		pl_powitem(build.obj("powerup", null, 3.5f, -3));
+		pl_powitem(build.obj("powerup", null, -3.5f, -3));
 		cat_1up one = build.with<cat_1up>("oneup", null, -4, 3);
 		build.spr("oneup_spr", one.transform);
 		one.eff = pl_eff("oneup_eff");

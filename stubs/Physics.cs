@@ -131,10 +131,9 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					var (a, b) = (all[i], all[j]);
-					if (!a.trigger && !b.trigger) continue;
+					if (!a.trigger && !b.trigger || !overlap(a.s, b.s, flat)) continue;
 					// Colliders of one object, or of an object and its children, are one body: no contact.
 					if (a.c.transform.IsChildOf(b.c.transform) || b.c.transform.IsChildOf(a.c.transform)) continue;
-					if (!overlap(a.s, b.s, flat)) continue;
 					now.Add((a.c, b.c));
 					sends.Add((a.c, b.c, !touching.Contains((a.c, b.c)) && !touching.Contains((b.c, a.c)), flat));
 				}

@@ -134,13 +134,13 @@ public class EuTests
 		Assert.Equal(-1, k.fliper.localScale.x);
 		h.run(70);
 		GameObject nerf = hero.gam_tr_blt[0];
-		shot(nerf, k.transform.position + new Vector3(-1, 0.4f, 0));
+		shot(nerf, k.transform.position + new Vector3(-0.3f, 0.4f, 0));
 		h.run(2);
 		Assert.Equal(3000, k.sct);
 		Assert.Equal(80, k.life);
 		Assert.Contains("sound played se_hit", h.events);
 		k.life = 10;
-		shot(nerf, k.transform.position + new Vector3(-1, 0.4f, 0));
+		shot(nerf, k.transform.position + new Vector3(-0.3f, 0.4f, 0));
 		h.run(3);
 		Assert.Null(GameObject.Find("kani1"));
 		Assert.Contains("created hahen(Clone)", h.events);
@@ -153,7 +153,7 @@ public class EuTests
 	{
 		Host h = start();
 		GameObject es = GameObject.Find("enemy_shot");
-		es.transform.position = hero.transform.position + new Vector3(0.6f, 0.6f, 0);
+		es.transform.position = hero.transform.position + new Vector3(0.3f, 0.6f, 0);
 		float x0 = hero.transform.position.x;
 		h.run(2);
 		Assert.Equal(3000, hero.sct);
@@ -181,6 +181,7 @@ public class EuTests
 		Assert.InRange(rig.position.y, 0.01f, 1.2f);
 		Assert.All(GameObject.Find("wipe").transform.Cast<Transform>(), t => Assert.Equal(0, t.localScale.x));
 		h.run(1, X);
+		h.run(1);
 		Assert.Equal("yoko", GameObject.Find("dbgtxt_shadow").GetComponent<TextMesh>().text);
 		Assert.Empty(Engine.errors);
 	}

@@ -16,8 +16,10 @@ public class JoTests
 		h.output = s => o.WriteLine(s);
 		h.start("stage_0");
 		var lines = File.ReadAllLines("/tmp/jo/keys.txt");
+		GameObject m = null; float lasty = 0;
 		foreach (string l in lines)
 		{
+
 			h.script(new[] { l });
 			GameObject hero = GameObject.Find("hero");
 			string s = "  life " + hero.GetComponent<jo_hero>().chr.life + " door " + Host.find("door").GetComponent<Animator>().GetBool("open") + " cam " + Camera.main.transform.position;

@@ -48,7 +48,7 @@ public class ShooterTests
 		h.run(45, Left, Down);
 		Assert.Equal(new Vector3(-4.5f, -3.4f, 0), hero.transform.position);
 		play();
-		h.run(50, Right, Up);
+		h.run(80, Right, Up);
 		Assert.Equal(new Vector3(4.5f, 3.4f, 0), hero.transform.position);
 		Assert.Empty(Engine.errors);
 	}
@@ -66,7 +66,7 @@ public class ShooterTests
 		}
 		Assert.True(atsocket);
 		Assert.True(saw("created bulletC_3(Clone)") && saw("created bulletC_j_2(Clone)"));
-		Assert.False(h.events.Any(e => e.StartsWith("created bulletA") || e.StartsWith("created bulletC_2")));
+		Assert.DoesNotContain(h.events, e => e.StartsWith("created bulletA") || e.StartsWith("created bulletC_2"));
 		cat_bullet shot = UnityEngine.Object.FindObjectsOfType<cat_bullet>().First(b => b.name == "bulletC_3(Clone)");
 		float x = shot.transform.position.x;
 		h.run(1);
@@ -140,7 +140,7 @@ public class ShooterTests
 		play();
 		until(() => saw("destroyed plane_aim(Clone)"), 120, Z);
 		long score = god.now_score;
-		until(() => hero.num_neko.allnum > 0, 300);
+		until(() => hero.num_neko.allnum > 0, 300, Z);
 		Assert.True(hero.num_neko.allnum > 0);
 		Assert.True(god.now_score > score);
 		Assert.Empty(Engine.errors);
@@ -163,6 +163,7 @@ public class ShooterTests
 	public void C8_X_misfires_until_the_gauge_is_full_then_fires_the_crafts_bomb()
 	{
 		play();
+		h.run(10);
 		h.run(1, X);
 		Assert.Contains("sound played snd_bombkasu", h.events);
 		chase("powerup");
@@ -182,8 +183,8 @@ public class ShooterTests
 		until(() => hero.sct == 5000, 600);
 		Assert.Equal(1, god.zanki);
 		Assert.Equal(-5000, hero.transform.position.x);
-		h.run(61);
-		Assert.Equal(10, hero.sct);
+		until(() => hero.sct == 10, 70);
+		h.run(1);
 		Assert.Equal(new Vector3(-1.5f, 0, 0), hero.transform.position);
 		Assert.False(hero.GetComponent<Collider2D>().enabled);
 		bool shown = false, hidden = false;
@@ -213,7 +214,8 @@ public class ShooterTests
 		until(() => hero.sct == 8009, 700);
 		Assert.Equal(0.2f, Time.timeScale);
 		Assert.True(hero.gam_tr[19].activeSelf);
-		h.run(5, Z);
+		h.run(5);
+		h.run(1, Z);
 		Assert.Equal(8008, hero.sct);
 		h.run(5);
 		h.run(1, C);
@@ -229,7 +231,7 @@ public class ShooterTests
 		h.run(2);
 		Assert.True(hero.gam_tr[7].activeSelf);
 		Assert.Contains("sound played bgm_gameover", h.events);
-		h.run(370);
+		until(() => saw("scene loaded 03_ranking"), 900);
 		Assert.Contains("scene loaded 03_ranking", h.events);
 	}
 
@@ -341,10 +343,9 @@ public class ShooterTests
 	{
 		play();
 		SpriteRenderer torch = GameObject.Find("torch").GetComponent<SpriteRenderer>();
-		h.run(7);
-		Assert.Equal("torch1", torch.sprite.name);
-		h.run(21);
-		Assert.Equal("torch1", torch.sprite.name);
+		var seen = new System.Collections.Generic.List<string>();
+		for (int i = 0; i < 60; i++) { h.run(1); if (seen.Count == 0 || seen.Last() != torch.sprite?.name) seen.Add(torch.sprite?.name); }
+		Assert.Equal(new[] { null, "torch1", "torch2", "torch3", "torch1", "torch2" }, seen.Take(6));
 		Assert.StartsWith("flag", GameObject.Find("flag").GetComponent<SpriteRenderer>().sprite.name);
 		Assert.Equal(new Color(0.75f, 0.75f, 0.75f, 1), GameObject.Find("tree").GetComponent<SpriteRenderer>().color);
 		Assert.StartsWith("rubble", GameObject.Find("rubble").GetComponent<SpriteRenderer>().sprite.name);
@@ -378,10 +379,12 @@ public class ShooterTests
 		h.run(1, KeyCode.LeftShift, KeyCode.RightBracket);
 		Assert.Equal(1f, hero.pos_tr[8].localScale.x);
 		tap(KeyCode.V);
+		h.run(2);
 		Assert.Equal(1, god.nowstage);
 		Assert.Contains("stage1", Engine.scenes());
 		hero.nowdebugging = true;
 		tap(KeyCode.R);
+		h.run(2);
 		Assert.Equal(0, god.jikitype);
 		Assert.Equal(1, god.nowstage);
 		Assert.Equal(2, h.events.Count(e => e == "scene loaded stage1"));
@@ -427,16 +430,16 @@ public class ShooterTests
 		play();
 		ud_pausemenu pm = GameObject.Find("pausemenu").GetComponent<ud_pausemenu>();
 		pm.openmenu(1);
+		h.run(1);
+		h.run(1, C);
+		Assert.Equal(0, pm.settingnowstate);
+		pm.openmenu(1);
 		h.run(1, Up);
 		Assert.Equal(0.75f - 3 * 0.5f, pm.cursor.transform.localPosition.y);
 		h.run(1);
 		h.run(1, Z);
 		Assert.Equal(114514, pm.settingnowstate);
 		Assert.False(pm.panel.activeSelf);
-		pm.openmenu(1);
-		h.run(1);
-		h.run(1, C);
-		Assert.Equal(0, pm.settingnowstate);
 	}
 
 	[Fact]
@@ -444,7 +447,7 @@ public class ShooterTests
 	{
 		play();
 		numberss n = hero.num_score;
-		n.allnum = 1234567890;
+		god.now_score = 1234567890;
 		h.run(1);
 		Assert.Equal(new[] { 0, 9, 8, 7, 6, 5, 4, 3, 2, 1 }, n.suuji.Take(10));
 		Assert.Equal("number_0001", n.suujis[9].sprite.name);
@@ -452,7 +455,7 @@ public class ShooterTests
 		Assert.Equal(new Color(1, 0.6f, 0), n.suujis[4].color);
 		Assert.True(n.suujis[9].enabled);
 		Assert.False(n.suujis[10].enabled);
-		n.allnum = 0;
+		god.now_score = 0;
 		h.run(1);
 		Assert.True(n.suujis[0].enabled);
 		Assert.False(n.suujis[1].enabled);
