@@ -12,6 +12,14 @@ public static partial class others
 	static partial void jo()
 	{
 		Host.scene("stage_0", jo_stage);
+		Host.show("stage_0", () =>
+		{
+			jo_hero h = Object.FindObjectOfType<jo_hero>();
+			jo_door d = Object.FindObjectOfType<jo_door>();
+			Transform c = GameObject.Find("camera_control").transform;
+			return "life " + (h == null ? 0 : h.chr.life) + " door " + (d == null ? "-" : (d.open ? "unlocked" : "locked") + (d.anim.GetBool("open") ? ",open" : ",shut")) + " camera " + Host.f(c.position.x) + "," + Host.f(c.position.z) + " shake " + Host.f(c.GetComponent<ud_camera>().shake)
+				+ " text " + (h == null ? "" : h.search_text.text);
+		});
 	}
 
 	static void jo_stage()
@@ -116,7 +124,7 @@ public static partial class others
 		jo_foe(build.obj("kani", null, 22, 0, -4), "kani", blood, eshot, corpse);
 		jo_foe(build.obj("zombie", null, 26, 0, 0), "zombie", blood, eshot, corpse);
 		jo_foe(build.obj("shooter", null, 30, 0, 5), "shooter", blood, eshot, corpse);
-		jo_foe(build.obj("shooter_en", null, 30, 0, -5), "shooter_en", blood, eshot, corpse);
+		jo_foe(build.obj("shooter_en", null, 28, 0, -3), "shooter_en", blood, eshot, corpse);
 		jo_spawner sp = build.with<jo_spawner>("spawner", null, 16, 2, -5);
 		sp.hann_i = new Vector3(4, 1.5f, 10);
 		sp.prefab_spwn = new[] { spawnee, warn };
@@ -209,7 +217,7 @@ public static partial class others
 			at.GetComponent<BoxCollider>().isTrigger = true;
 			jo_bullet ab = at.AddComponent<jo_bullet>();
 			ab.immortal = true;
-			ab.atk = 20;
+			ab.atk = 40;
 			at.SetActive(false);
 			pos.Add(at.transform);
 		}

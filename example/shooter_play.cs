@@ -9,6 +9,12 @@ public static partial class shooter
 	{
 		Host.scene("01_play_all", pl_playall);
 		for (int i = 0; i <= 6; i++) Host.scene("stage" + i, pl_stage);
+		Host.show("01_play_all", () =>
+		{
+			cat_hero h = UnityEngine.Object.FindObjectOfType<cat_hero>();
+			ud_pausemenu p = UnityEngine.Object.FindObjectOfType<ud_pausemenu>();
+			return h == null ? "" : "cats " + h.num_neko.allnum + " speed " + Host.f(Time.timeScale) + " pause " + (p == null ? 0 : p.settingnowstate);
+		});
 	}
 
 	// ---- small parts
@@ -342,8 +348,9 @@ public static partial class shooter
 		pl_waker(depth.transform, -15, pl_boss(exp, hahen, ebullet));
 
 		// Terrain follows the depth scroll; the background swaps once past x 80.
-		build.with<cat_terrainer>("terrain").moku = depth.transform;
-		build.spr("ground", GameObject.Find("terrain").transform, 0, -3.4f);
+		cat_terrainer terrain = build.with<cat_terrainer>("terrain");
+		terrain.moku = depth.transform;
+		build.spr("ground", terrain.transform, 0, -3.4f);
 		cat_haikeichange haikei = build.with<cat_haikeichange>("haikei");
 		haikei.gameObject.AddComponent<cat_scroller>().spd = new Vector3(16, 0, 0);
 		haikei.haikeis = new GameObject[] { pl_sprobj("bg_a", haikei.transform), pl_asleep(pl_sprobj("bg_b", haikei.transform)) };
@@ -354,7 +361,7 @@ public static partial class shooter
 		build.spr("oneup_spr", one.transform);
 		one.eff = pl_eff("oneup_eff");
 		cat_item cat = build.with<cat_item>("cat_item", null, 2, 2);
-		cat.hr = GameObject.Find("hero")?.GetComponent<cat_hero>();
+		cat.hr = GameObject.Find("hero")?.GetComponent<cat_hero>(); // cat_item does not look the hero up; the stage loads after it
 		cat.prefab_get = pl_eff("get_eff", 0.5f);
 		build.spr("cat_item_spr", cat.transform);
 
@@ -369,7 +376,6 @@ public static partial class shooter
 		roll.animspd = 0.05f;
 		cat_billboard bb = build.with<cat_billboard>("tree", null, 2, -3, 2);
 		bb.gameObject.AddComponent<SpriteRenderer>().sprite = build.sprite("tree");
-		bb.rol = new Vector3(0, 0, 0);
 		bb.deapth = 5;
 		bb.ratio = 0.25f;
 		cat_changesprite cs = build.with<cat_changesprite>("sign", null, 0, -3);

@@ -224,6 +224,7 @@ public class ShooterTests
 		Assert.Equal(2, god.zanki);
 		Assert.Equal(8, god.now_score);
 		Assert.True(god.be_continued);
+		Assert.Empty(Engine.errors);
 		play();
 		god.zanki = 0;
 		god.nowcredit = 0;
