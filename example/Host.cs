@@ -14,6 +14,8 @@ public class Host
 	public int seed;
 	public string save;
 	public bool trace;
+	/// <summary>Turns on the shooter hero's debug and hidden keys (cat_hero.nowdebugging, a setting of the scene).</summary>
+	public bool debug;
 	public List<string> events = new List<string>();
 	public Action<string> output = Console.WriteLine;
 
@@ -39,6 +41,7 @@ public class Host
 		foreach (var s in scenes) Engine.RegisterScene(s.Key, s.Value.index, s.Value.build);
 		Engine.trace = e => { events.Add(e); if (trace) output("  " + e); };
 		Engine.LoadNow(name);
+		if (debug) foreach (cat_hero h in UnityEngine.Object.FindObjectsOfType<cat_hero>()) h.nowdebugging = true;
 		ud_god god = GameObject.Find("god")?.GetComponent<ud_god>();
 		if (god == null) return;
 		if (jikitype.HasValue) god.jikitype = jikitype.Value;

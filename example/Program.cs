@@ -9,7 +9,7 @@ public static class Program
 	{
 		if (args.Length < 2)
 		{
-			Console.Error.WriteLine("usage: SCENE KEYS [--craft N] [--difficulty N] [--gametype N] [--stage N] [--seed N] [--save DIR] [--trace]");
+			Console.Error.WriteLine("usage: SCENE KEYS [--craft N] [--difficulty N] [--gametype N] [--stage N] [--seed N] [--save DIR] [--trace] [--debug]");
 			Console.Error.WriteLine("scenes: " + string.Join(" ", Host.scenes.Keys));
 			return 2;
 		}
@@ -18,6 +18,7 @@ public static class Program
 		{
 			string a = args[i];
 			if (a == "--trace") { host.trace = true; continue; }
+			if (a == "--debug") { host.debug = true; continue; }
 			string v = args[++i];
 			switch (a)
 			{
