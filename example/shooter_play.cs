@@ -1,6 +1,7 @@
 // 01_play_all (the run: god, hero, HUD, item manager, pause menu, music) and stage0..stage6 (one short
 // stage, the same for each number, loaded additively by the hero). Blank sprites; only what the scripts read.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static partial class shooter
@@ -13,7 +14,9 @@ public static partial class shooter
 		{
 			cat_hero h = UnityEngine.Object.FindObjectOfType<cat_hero>();
 			ud_pausemenu p = UnityEngine.Object.FindObjectOfType<ud_pausemenu>();
-			return h == null ? "" : "cats " + h.num_neko.allnum + " speed " + Host.f(Time.timeScale) + " pause " + (p == null ? 0 : p.settingnowstate);
+			return h == null ? "" : "speed " + Host.f(Time.timeScale) + " pause " + (p == null ? 0 : p.settingnowstate)
+				+ " hud score " + pl_hud(h.num_score) + " cats " + pl_hud(h.num_neko) + " credits " + pl_hud(h.num_credit)
+				+ " lifeicons " + h.zanki_icon.Count(g => g.activeSelf) + " gauge " + h.gaugespr.Count(r => r.enabled);
 		});
 	}
 
@@ -248,6 +251,15 @@ public static partial class shooter
 		e.prefab_hahen = hahen;
 		e.prefab_item = item;
 		return e;
+	}
+	/// <summary>The number a digit display shows: its shown digits' sprites, highest first.</summary>
+	static string pl_hud(numbers_mkf n)
+	{
+		string shown = "";
+		for (int i = n.suujis.Length - 1; i >= 0; i--)
+			if (n.suujis[i] != null && (i == 0 || n.suujis[i].enabled) && n.suujis[i].sprite != null && n.suujis[i].sprite.name.StartsWith(n.name))
+				shown += n.suujis[i].sprite.name.Substring(n.name.Length);
+		return shown;
 	}
 	/// <summary>A gun: cat_emitbullet on a child, pointing left unless turned.</summary>
 	static cat_emitbullet pl_gun(string name, Transform parent, GameObject bullet, float first, float rate, int ways = 1, float spread = 30, float rot = 180)

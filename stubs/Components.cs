@@ -14,7 +14,6 @@ namespace UnityEngine
 		public Sprite(string name) { this.name = name; }
 	}
 	public class Texture : Object { public int width, height; }
-	public class AudioClip : Object { }
 
 	public static class Resources
 	{
@@ -38,15 +37,12 @@ namespace UnityEngine
 			name = m.name;
 			colors = new Dictionary<string, Color>(m.colors); offsets = new Dictionary<string, Vector2>(m.offsets); scales = new Dictionary<string, Vector2>(m.scales);
 		}
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetColor(string n, Color c) { colors[n] = c; }
 		public Color GetColor(string n) { return colors.TryGetValue(n, out Color c) ? c : Color.white; }
 		public void SetTextureOffset(string n, Vector2 v) { offsets[n] = v; }
 		public Vector2 GetTextureOffset(string n) { return offsets.TryGetValue(n, out Vector2 v) ? v : Vector2.zero; }
 		public void SetTextureScale(string n, Vector2 v) { scales[n] = v; }
-		public Vector2 GetTextureScale(string n) { return scales.TryGetValue(n, out Vector2 v) ? v : Vector2.one; }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 	}
 
 	public class Renderer : Component
@@ -57,7 +53,6 @@ namespace UnityEngine
 		/// <summary>The renderer's own material, made from the shared one on first use.</summary>
 		public Material material { get { return own ?? (own = new Material(sharedMaterial)); } set { own = value; } }
 		public int sortingOrder;
-		public string sortingLayerName = "Default";
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
@@ -65,13 +60,12 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
+		public bool flipX;
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public class Animator : Behaviour
@@ -80,7 +74,6 @@ namespace UnityEngine
 		/// <summary>The state last played (the stand-in has no state machine) and when.</summary>
 		public string state = "";
 		public float normalizedTime;
-		public float speed = 1;
 		public void Play(string stateName) { if (stateName != state) Play(stateName, -1, 0); }
 		public void Play(string stateName, int layer) { Play(stateName); }
 		public void Play(string stateName, int layer, float normalizedTime)
@@ -91,33 +84,26 @@ namespace UnityEngine
 		}
 		public void Stop() { state = ""; }
 		public void SetTrigger(string n) { parameters[n] = true; }
-		public void ResetTrigger(string n) { parameters.Remove(n); }
 		public void SetInteger(string n, int v) { parameters[n] = v; }
 		public void SetBool(string n, bool v) { parameters[n] = v; }
-		public void SetFloat(string n, float v) { parameters[n] = v; }
-		public int GetInteger(string n) { return parameters.TryGetValue(n, out object v) && v is int i ? i : 0; }
 		public bool GetBool(string n) { return parameters.TryGetValue(n, out object v) && v is bool b && b; }
-		public float GetFloat(string n) { return parameters.TryGetValue(n, out object v) && v is float f ? f : 0; }
 	}
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop, playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		public void Play()
 		{
 			isPlaying = true;
 			Engine.log("sound played " + gameObject.name);
 		}
-		public void PlayOneShot(AudioClip c, float v = 1) { Engine.log("sound played " + gameObject.name); }
 		public void Stop()
 		{
 			if (isPlaying) Engine.log("sound stopped " + gameObject.name);
 			isPlaying = false;
 		}
-		public void Pause() { isPlaying = false; }
 	}
 
 	public class ParticleSystem : Component
@@ -130,16 +116,13 @@ namespace UnityEngine
 			internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
 			public bool enabled { get { return ps.emitting; } set { ps.emitting = value; } }
 		}
-		public void Play() { emitting = true; }
-		public void Stop() { emitting = false; }
 	}
 
 	public class Camera : Behaviour
 	{
 		internal static List<Camera> cams = new List<Camera>();
-		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5;
+		public float fieldOfView = 60, orthographicSize = 5;
 		public bool orthographic;
-		public Color backgroundColor = Color.black;
 		public Camera() { cams.Add(this); }
 		public static Camera main { get { return cams.FirstOrDefault(c => c && c.enabled && c.gameObject.activeInHierarchy && c.tag == "MainCamera"); } }
 		public int pixelWidth { get { return Screen.width; } }
@@ -179,7 +162,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		byte[] pixels;
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, false) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			this.width = width; this.height = height;
@@ -243,16 +225,8 @@ namespace UnityEngine.UI
 {
 	public class Text : Behaviour
 	{
-		public string text = "";
-		public Color color = Color.white;
 	}
 	public class Button : Behaviour
 	{
-		public bool interactable = true;
-	}
-	public class Image : Behaviour
-	{
-		public Sprite sprite;
-		public Color color = Color.white;
 	}
 }

@@ -385,7 +385,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
 		internal static bool infixed;
 		static float scaled;
@@ -416,9 +415,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) { return now.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return now.Contains(k) && !before.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return !now.Contains(k) && before.Contains(k); }
-		public static bool GetKey(string k) { return GetKey(code(k)); }
 		public static bool GetKeyDown(string k) { return GetKeyDown(code(k)); }
-		public static bool GetKeyUp(string k) { return GetKeyUp(code(k)); }
 		static KeyCode code(string k)
 		{
 			switch (k)
@@ -450,21 +447,12 @@ namespace UnityEngine
 		F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12, Mouse0, Mouse1
 	}
 
-	public static class Debug
-	{
-		public static void Log(object message) { Engine.log("log " + message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
-	}
-
 	public static class Application
 	{
 		public static string persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-save");
 		public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
 		public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
 		public static int loadedLevel { get { return Engine.sceneindex(Engine.activescene); } }
-		public static string loadedLevelName { get { return Engine.activescene; } }
-		public static void Quit() { }
 	}
 
 	public static class Screen
@@ -476,7 +464,6 @@ namespace UnityEngine
 	public static class Cursor
 	{
 		public static CursorLockMode lockState;
-		public static bool visible = true;
 	}
 
 	public class YieldInstruction { }
@@ -495,8 +482,6 @@ namespace UnityEngine.SceneManagement
 	{
 		public string name { get; internal set; }
 		public bool isLoaded { get { return name != null && Engine.loaded.Contains(name); } }
-		public int buildIndex { get { return Engine.sceneindex(name); } }
-		public bool IsValid() { return name != null && buildIndex >= 0; }
 	}
 	public static class SceneManager
 	{
@@ -504,6 +489,5 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(int index, LoadSceneMode mode = LoadSceneMode.Single) { Engine.load(Engine.scenename(index), mode); }
 		public static bool UnloadScene(string name) { Engine.unload(name); return true; }
 		public static Scene GetSceneByName(string name) { return new Scene { name = name }; }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.activescene }; }
 	}
 }

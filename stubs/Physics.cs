@@ -31,9 +31,8 @@ namespace UnityEngine
 	public class CapsuleCollider : Collider { public float radius = 0.5f, height = 2; public int direction = 1; }
 	public class CharacterController : Collider
 	{
-		public float radius = 0.5f, height = 2, skinWidth = 0.08f, stepOffset = 0.3f;
+		public float radius = 0.5f, height = 2, skinWidth = 0.08f;
 		public CollisionFlags collisionFlags { get; internal set; }
-		public bool isGrounded { get { return (collisionFlags & CollisionFlags.Below) != 0; } }
 		public CollisionFlags Move(Vector3 motion)
 		{
 			if (!enabled || !gameObject.activeInHierarchy) return CollisionFlags.None;
@@ -52,12 +51,10 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
 		public bool isKinematic, useGravity = true;
 		bool sleeping;
 		public bool IsSleeping() { return sleeping; }
 		public void WakeUp() { sleeping = false; }
-		public void Sleep() { sleeping = true; }
 	}
 	/// <summary>Moves by velocity each physics step; gravity (-9.81 * gravityScale) and forces only when not kinematic.</summary>
 	public class Rigidbody2D : Component
@@ -77,7 +74,6 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Physics
@@ -276,7 +272,6 @@ namespace UnityEngine
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) { return Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask); }
 		static bool ray(Shape s, Vector3 o, Vector3 d, out float t, out Vector3 n)
 		{
 			t = 0; n = Vector3.zero;
