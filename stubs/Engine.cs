@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		internal const string keptscene = "DontDestroyOnLoad";
 		static List<GameObject> objects = new List<GameObject>();
-		static int serials;
 		static List<(Object obj, float due)> destroys = new List<(Object, float)>();
 		static List<(string name, LoadSceneMode mode)> loads = new List<(string, LoadSceneMode)>();
 		static Dictionary<string, (int index, Action build)> builders = new Dictionary<string, (int, Action)>();
@@ -31,7 +30,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); destroys.Clear(); loads.Clear(); builders.Clear(); loaded.Clear();
 			activescene = null; buildingscene = null; errors.Clear(); deferring = false; fixedaccum = 0; frame = 0; trace = null;
-			Time.reset(); Input.SetKeys(new KeyCode[0], Vector3.zero); Input.SetKeys(new KeyCode[0], Vector3.zero);
+			Time.reset(); Input.SetKeys(new KeyCode[0], Vector3.zero); Input.endframe();
 			Random.InitState(0); Resources.cache.Clear(); Camera.cams.Clear();
 			Physics.reset();
 		}
@@ -60,7 +59,6 @@ namespace UnityEngine
 
 		internal static void register(GameObject g)
 		{
-			g.serial = ++serials;
 			g.scene = buildingscene ?? activescene;
 			objects.Add(g);
 		}
@@ -83,7 +81,7 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { fail(b, name, e.InnerException); }
 		}
 		/// <summary>Sends a message to every script on the object, disabled ones too, as the engine's trigger calls do.</summary>
-		public static void SendToObject(GameObject g, string name, object arg)
+		internal static void SendToObject(GameObject g, string name, object arg)
 		{
 			if (g.destroyed || !g.activeInHierarchy) return;
 			foreach (Component c in g.components.ToList())

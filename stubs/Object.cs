@@ -58,7 +58,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		internal string scene;
 		internal bool isprefab;
-		internal int serial;
 		bool active = true;
 		public string tag = "Untagged";
 		public int layer;
