@@ -15,10 +15,17 @@ public static partial class others
 		Host.scene("area_0", area_0);
 		// Status: the camera rig, the middle wipe tile's size, the shadow text; each kani1 (x, state, life) and debris.
 		Host.show("all_area", () => "camera " + Host.f(GameObject.Find("camera_rig").transform.position.x) + "," + Host.f(GameObject.Find("camera_rig").transform.position.y)
-			+ " wipe " + Host.f(GameObject.Find("wipe").transform.GetChild(31).localScale.x) + " text '" + GameObject.Find("dbgtxt_shadow").GetComponent<TextMesh>().text + "'");
+			+ " wipe " + Host.f(GameObject.Find("wipe").transform.GetChild(31).localScale.x) + " text '" + GameObject.Find("dbgtxt_shadow").GetComponent<TextMesh>().text + "'"
+			+ eu_blink(Host.find("hero_body")?.GetComponent<SpriteRenderer>()));
 		Host.show("area_0", () => string.Join(" ", Engine.live().Select(g => g.GetComponent<eu_enemy>()).Where(e => e != null)
 			.Select(e => e.name + " " + Host.f(e.transform.position.x) + " s" + e.sct + " life " + e.life))
 			+ " debris " + Engine.live().Count(g => g.name == "hahen_piece"));
+	}
+
+	/// <summary>The hero's blink (sprite shown or hidden) and tint (eu_tenmetsu's _Tenmetsu colour).</summary>
+	static string eu_blink(SpriteRenderer body)
+	{
+		return body == null ? "" : " body " + (body.enabled ? "shown" : "hidden") + " tint " + Host.f(body.material.GetColor("_Tenmetsu").r);
 	}
 
 	/// <summary>The character's own box: a trigger, so shots and pickups find it, and the controller moves it.</summary>

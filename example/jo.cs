@@ -80,7 +80,7 @@ public static partial class others
 
 		// camera_control (ud_camera) -> main camera as its shaking child ko; the parallax back
 		Vector3 off = new Vector3(0, 10, -5.77f);
-		ud_camera cam = build.with<ud_camera>("camera_control", null, -7, 10, -5.77f);
+		ud_camera cam = build.with<ud_camera>("camera_control", null, -5, 10, -5.77f);
 		Camera mc = build.camera("main_camera");
 		mc.transform.SetParent(cam.transform, false);
 		mc.transform.localPosition = Vector3.zero;
