@@ -19,6 +19,8 @@ public static partial class shooter
 		{
 			cat_nameentry n = Object.FindObjectOfType<cat_nameentry>();
 			string s = n == null ? "" : "entry " + n.sct + " name " + string.Join("", n.nameentry_mojis);
+			cat_ranking r = Object.FindObjectOfType<cat_ranking>();
+			if (r != null) s += " list " + Host.f(r.pos_tr[0].localPosition.y);
 			foreach (cat_rank_koumoku k in Object.FindObjectsOfType<cat_rank_koumoku>())
 				s += " | " + (k.arraynum + 1) + " " + k.namae.text + " " + k.scorenum.allnum;
 			return s;

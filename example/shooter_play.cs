@@ -9,12 +9,21 @@ public static partial class shooter
 	static partial void play()
 	{
 		Host.scene("01_play_all", pl_playall);
-		for (int i = 0; i <= 6; i++) Host.scene("stage" + i, pl_stage);
+		for (int i = 0; i <= 6; i++)
+		{
+			Host.scene("stage" + i, pl_stage);
+			// C21's sprite effects: flipbook frames, the billboard's flip and shade, the swapped and the random sprite
+			Host.show("stage" + i, () => "| effects " + string.Join(" ", new[] { "torch", "flag", "sign_mode", "rubble" }.Select(n => n + " " + GameObject.Find(n)?.GetComponent<SpriteRenderer>()?.sprite))
+				+ " tree " + (GameObject.Find("tree")?.GetComponent<SpriteRenderer>() is SpriteRenderer t ? (t.flipX ? "flipped " : "") + Host.f(t.color.r) : ""));
+		}
 		Host.show("01_play_all", () =>
 		{
 			cat_hero h = UnityEngine.Object.FindObjectOfType<cat_hero>();
 			ud_pausemenu p = UnityEngine.Object.FindObjectOfType<ud_pausemenu>();
-			return h == null ? "" : "speed " + Host.f(Time.timeScale) + " pause " + (p == null ? 0 : p.settingnowstate)
+			ud_god g = GameObject.Find("god").GetComponent<ud_god>();
+			return h == null ? "" : "craft " + g.jikitype + " difficulty " + g.nannidotype + " shots " + UnityEngine.Object.FindObjectsOfType<cat_bullet>().Length
+				+ " graphic " + (h.graph.activeSelf ? "shown" : "hidden") + " zoom " + Host.f(h.pos_tr[8].localScale.x)
+				+ " speed " + Host.f(Time.timeScale) + " pause " + (p == null ? 0 : p.settingnowstate)
 				+ " hud score " + pl_hud(h.num_score) + " cats " + pl_hud(h.num_neko) + " credits " + pl_hud(h.num_credit)
 				+ " lifeicons " + h.zanki_icon.Count(g => g.activeSelf) + " gauge " + h.gaugespr.Count(r => r.enabled);
 		});
