@@ -11,7 +11,7 @@ public class EuTests
 {
 	static Host start()
 	{
-		var h = new Host { save = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()) };
+		var h = new Host { save = fresh.save() };
 		h.start("all_area");
 		h.run(30);
 		return h;

@@ -15,7 +15,7 @@ public class JoTests
 
 	void start()
 	{
-		h = new Host { save = Path.Combine(Path.GetTempPath(), "jo-" + Guid.NewGuid().ToString("N")) };
+		h = new Host { save = fresh.save() };
 		h.start("stage_0");
 		h.run(1);
 	}

@@ -10,7 +10,7 @@ public class OtherTests
 {
 	static Host start(string scene)
 	{
-		var h = new Host { save = Path.Combine(Path.GetTempPath(), "other-" + Guid.NewGuid().ToString("N")) };
+		var h = new Host { save = fresh.save() };
 		h.start(scene);
 		return h;
 	}

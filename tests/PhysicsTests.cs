@@ -10,7 +10,7 @@ public class PhysicsTests
 {
 	static Host start(string scene)
 	{
-		var h = new Host { save = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()), output = s => { } };
+		var h = new Host { save = fresh.save(), output = s => { } };
 		h.start(scene);
 		return h;
 	}

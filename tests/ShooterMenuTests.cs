@@ -7,7 +7,6 @@ using Xunit;
 
 public class ShooterMenuTests
 {
-	static string newdir() { return Path.Combine(Path.GetTempPath(), "menus-" + Guid.NewGuid().ToString("N")); }
 	static Host start(string scene, string dir)
 	{
 		var h = new Host { save = dir };
@@ -22,7 +21,7 @@ public class ShooterMenuTests
 	[Fact]
 	public void C16_ending_bobs_rolls_fast_forwards_and_goes_to_ranking()
 	{
-		Host h = start("02_ending", newdir());
+		Host h = start("02_ending", fresh.save());
 		cat_ending e = find<cat_ending>("ending");
 		h.run(30);
 		float y = e.hum.position.y, x = e.staffroll.localPosition.x;
@@ -48,7 +47,7 @@ public class ShooterMenuTests
 	[Fact]
 	public void C17_three_letters_then_end_store_the_name_in_the_row_pushranking_gave_and_save_it()
 	{
-		string dir = newdir();
+		string dir = fresh.save();
 		Host h = start("03_ranking", dir);
 		ud_god g = god();
 		g.myData._iUser.rankscore[0] = 9000;
@@ -78,7 +77,7 @@ public class ShooterMenuTests
 	[Fact]
 	public void C18_rows_fill_from_the_saved_tables_one_by_one_scroll_and_left_right_do_not_switch()
 	{
-		string dir = newdir();
+		string dir = fresh.save();
 		start("03_ranking", dir);
 		for (int i = 0; i < 10; i++)
 		{
@@ -117,7 +116,7 @@ public class ShooterMenuTests
 	[Fact]
 	public void C19_save_data_is_loaded_at_the_next_start()
 	{
-		string dir = newdir();
+		string dir = fresh.save();
 		Host h = start("03_ranking", dir);
 		Assert.Equal(3, god().myData._iUser.creditnum);
 		Assert.Equal(0, god().myData._iUser.rankscore[0]);
@@ -134,7 +133,7 @@ public class ShooterMenuTests
 	[Fact]
 	public void pushranking_inserts_into_the_difficultys_table_or_returns_20()
 	{
-		start("03_ranking", newdir());
+		start("03_ranking", fresh.save());
 		ud_god g = god();
 		ud_god.userdata u = g.myData._iUser;
 		for (int i = 0; i < 20; i++) { u.rankscore_easy[i] = 1000 - i * 10; u.rankname_easy[i] = "N" + i; }
@@ -161,7 +160,7 @@ public class ShooterMenuTests
 	[Fact]
 	public void save_then_load_keeps_every_kind_of_field()
 	{
-		string dir = newdir();
+		string dir = fresh.save();
 		start("03_ranking", dir);
 		Assert.False(File.Exists(Path.Combine(dir, "savedata.xml")));
 		ud_god.userdata u = god().myData._iUser;

@@ -15,7 +15,7 @@ public class ShooterTests
 
 	Host play(int craft = 0, int difficulty = 0, int stage = 0)
 	{
-		h = new Host { jikitype = craft, nannidotype = difficulty, nowstage = stage, save = Path.Combine(Path.GetTempPath(), "shooter-" + Guid.NewGuid()), output = s => { } };
+		h = new Host { jikitype = craft, nannidotype = difficulty, nowstage = stage, save = fresh.save(), output = s => { } };
 		h.start("01_play_all");
 		h.run(1);
 		return h;
