@@ -28,6 +28,17 @@ public static partial class others
 		return body == null ? "" : " body " + (body.enabled ? "shown" : "hidden") + " tint " + Host.f(body.material.GetColor("_Tenmetsu").r);
 	}
 
+	/// <summary>A character's rig: quaker (shakes) > fliper (turns) > the body sprite, which blinks and tints (eu_tenmetsu) and animates.</summary>
+	static SpriteRenderer eurig(eu_basic c, string body, float y)
+	{
+		c.quaker_trs = build.obj("quaker", c.transform).transform;
+		c.fliper = build.obj("fliper", c.quaker_trs).transform;
+		SpriteRenderer r = build.spr(body, c.fliper, 0, y);
+		r.gameObject.AddComponent<eu_tenmetsu>().affectchr = c;
+		c.anime = new[] { r.gameObject.AddComponent<Animator>() };
+		return r;
+	}
+
 	/// <summary>The character's own box: a trigger, so shots and pickups find it, and the controller moves it.</summary>
 	static BoxCollider2D eubox(GameObject g, float w, float h)
 	{
@@ -80,11 +91,7 @@ public static partial class others
 		h.kasanari_pushed = true;
 		h.kasanari_strengs = 2;
 		h.cam_chase = true;
-		h.quaker_trs = build.obj("quaker", hero.transform).transform;
-		h.fliper = build.obj("fliper", h.quaker_trs).transform;
-		SpriteRenderer body = build.spr("hero_body", h.fliper, 0, 0.6f);
-		body.gameObject.AddComponent<eu_tenmetsu>().affectchr = h;
-		h.anime = new[] { body.gameObject.AddComponent<Animator>() };
+		SpriteRenderer body = eurig(h, "hero_body", 0.6f);
 		h.sprren = new[] { body, build.spr("hero_weapon", h.fliper, 0.3f, 0.6f) };
 		h.sprren[1].sprite = null;
 		h.spr = build.sprites("eu_weapon", 2);
@@ -168,11 +175,7 @@ public static partial class others
 		e.spd = 1.5f;
 		e.chrcon = k.AddComponent<CharacterController2D>();
 		e.kasanari_pushed = true;
-		e.quaker_trs = build.obj("quaker", k.transform).transform;
-		e.fliper = build.obj("fliper", e.quaker_trs).transform;
-		SpriteRenderer body = build.spr("kani1_body", e.fliper, 0, 0.4f);
-		body.gameObject.AddComponent<eu_tenmetsu>().affectchr = e;
-		e.anime = new[] { body.gameObject.AddComponent<Animator>() };
+		SpriteRenderer body = eurig(e, "kani1_body", 0.4f);
 		e.pos_tr = new[] { body.transform };
 		e.gam_tr = new[] { hahen };
 	}

@@ -45,6 +45,17 @@ public static partial class others
 
 	static T rs_get<T>(string name) where T : Component { GameObject g = Host.find(name); return g == null ? null : g.GetComponent<T>(); }
 	static string rs_v(Vector3 v) { return Host.f(v.x) + "," + Host.f(v.y) + "," + Host.f(v.z); }
+	/// <summary>A hero of type T (a ud_basic) standing at 0,1,0 on a CharacterController, falling and landing, speed 4.</summary>
+	static T rs_hero<T>() where T : ud_basic
+	{
+		GameObject hero = build.obj("hero", null, 0, 1, 0);
+		hero.tag = "hero";
+		hero.AddComponent<CharacterController>();
+		T h = hero.AddComponent<T>();
+		h.chr.fall_and_land = h.chr.grav_ity_on = true;
+		h.chr.spd = 4;
+		return h;
+	}
 
 	static void rs_logo()
 	{
@@ -86,12 +97,8 @@ public static partial class others
 			c.nakami = build.spr("coin_nakami", g.transform).transform;
 		});
 
-		GameObject hero = build.obj("hero", null, 0, 1, 0);
-		hero.tag = "hero";
-		hero.AddComponent<CharacterController>();
-		dsm_hero h = hero.AddComponent<dsm_hero>();
-		h.chr.fall_and_land = h.chr.grav_ity_on = true;
-		h.chr.spd = 4;
+		dsm_hero h = rs_hero<dsm_hero>();
+		GameObject hero = h.gameObject;
 		h.chr.pos_t = new[] { build.spr("hero_body", hero.transform).transform };
 		h.chr.anim = new[] { hero.AddComponent<Animator>() };
 		h.uvs = uvs;
@@ -126,12 +133,8 @@ public static partial class others
 			s.radius = 0.1f;
 		});
 
-		GameObject hero = build.obj("hero", null, 0, 1, 0);
-		hero.tag = "hero";
-		hero.AddComponent<CharacterController>();
-		pi_hero p = hero.AddComponent<pi_hero>();
-		p.chr.fall_and_land = p.chr.grav_ity_on = true;
-		p.chr.spd = 4;
+		pi_hero p = rs_hero<pi_hero>();
+		GameObject hero = p.gameObject;
 		// pos_t: 0 the view (the camera turns with it), 1 the muzzle.
 		Transform view = build.obj("view", hero.transform, 0, 0.6f, 0).transform;
 		build.with<Camera>("camera", view).tag = "MainCamera";
