@@ -16,6 +16,8 @@ public class Host
 	public bool trace;
 	/// <summary>Turns on the shooter hero's debug and hidden keys (cat_hero.nowdebugging, a setting of the scene).</summary>
 	public bool debug;
+	/// <summary>The host that started the engine; builders read its options.</summary>
+	public static Host current;
 	public List<string> events = new List<string>();
 	public Action<string> output = Console.WriteLine;
 
@@ -36,12 +38,12 @@ public class Host
 	public void start(string name)
 	{
 		Engine.Reset();
+		current = this;
 		UnityEngine.Random.InitState(seed);
 		if (save != null) Application.persistentDataPath = save;
 		foreach (var s in scenes) Engine.RegisterScene(s.Key, s.Value.index, s.Value.build);
 		Engine.trace = e => { events.Add(e); if (trace) output("  " + e); };
 		Engine.LoadNow(name);
-		if (debug) foreach (cat_hero h in UnityEngine.Object.FindObjectsOfType<cat_hero>()) h.nowdebugging = true;
 		ud_god god = GameObject.Find("god")?.GetComponent<ud_god>();
 		if (god == null) return;
 		if (jikitype.HasValue) god.jikitype = jikitype.Value;

@@ -14,6 +14,7 @@ public static partial class shooter
 			Host.scene("stage" + i, pl_stage);
 			// C21's sprite effects: flipbook frames, the billboard's flip and shade, the swapped and the random sprite
 			Host.show("stage" + i, () => "| effects " + string.Join(" ", new[] { "torch", "flag", "sign_mode", "rubble" }.Select(n => n + " " + GameObject.Find(n)?.GetComponent<SpriteRenderer>()?.sprite))
+				+ " sign_hide " + (GameObject.Find("sign_hide")?.GetComponent<SpriteRenderer>()?.enabled == true ? "on" : "off")
 				+ " tree " + (GameObject.Find("tree")?.GetComponent<SpriteRenderer>() is SpriteRenderer t ? (t.flipX ? "flipped " : "") + Host.f(t.color.r) : ""));
 		}
 		Host.show("01_play_all", () =>
@@ -121,6 +122,7 @@ public static partial class shooter
 		pl_trigger<BoxCollider2D>(heroobj, "Player", 0.2f);
 		pl_trigger<CircleCollider2D>(build.obj("hantei", heroobj.transform), "hantei_hero", 1f);
 		cat_hero hr = heroobj.AddComponent<cat_hero>();
+		hr.nowdebugging = Host.current.debug;
 		hr.life = 1;
 		hr.godde = god;
 		hr.gam_tr = new GameObject[23];
@@ -404,6 +406,7 @@ public static partial class shooter
 		cs.sprren_hide = build.spr("sign_hide", cs.transform);
 		cs.modespr = build.sprites("sign", 3);
 		cs.spritenum = 2;
+		cs.Invoke("henkasprite", 1); // the scene's own call (an animation event in the engine)
 		cat_eugene_bomb eb = build.with<cat_eugene_bomb>("rubble", null, -2, -3);
 		eb.gameObject.AddComponent<SpriteRenderer>();
 		eb.sprrrr = build.sprites("rubble", 4);

@@ -328,6 +328,7 @@ public class jo_hero : ud_basic
 		{
 			chr.godde.zanki = 2;
 			
+			Time.timeScale = 1;
 			Application.LoadLevel(Application.loadedLevel);
 		}
 	}

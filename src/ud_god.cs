@@ -12,7 +12,7 @@ public class ud_god : MonoBehaviour {
 	// Signed: +1 on the first frame of up (right), -1 of down (left), growing while held.
 	public int keyup, keyright;
 	public Vector3 leverdir;
-	// KeyCode.A, a key no script reads.
+	// KeyCode.A, the side-view dodge.
 	public int dashing_yoko;
 	public bool smafo;
 
@@ -77,6 +77,9 @@ public class ud_god : MonoBehaviour {
 
 		extendmade = nextextend_first;
 		nowcredit = myData._iUser.creditnum - 1;
+		if (myData._iUser.no_continue_enabled || seihin_ba_n == false) {
+			nowcredit = 0;
+		}
 	}
 
 	// The argument is taken as the callers pass it; both forms write the file.

@@ -166,6 +166,13 @@ namespace UnityEngine
 			return Engine.startroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 		public void StopCoroutine(string methodName) { routines.RemoveAll(r => r.name == methodName); }
+		/// <summary>Calls the named method after this many seconds of game time.</summary>
+		public void Invoke(string methodName, float time) { StartCoroutine(later(methodName, time)); }
+		IEnumerator later(string methodName, float time)
+		{
+			yield return new WaitForSeconds(time);
+			Engine.message(GetType(), methodName).Invoke(this, null);
+		}
 	}
 
 	public class Transform : Component, IEnumerable

@@ -186,13 +186,14 @@ public class JoTests
 	public void J7_health_adds_life()
 	{
 		start();
+		hero.chr.life = 90;
 		put(-1, 5, 5);
-		Assert.Equal(200, hero.chr.life);
+		Assert.Equal(190, hero.chr.life);
 		Assert.Null(Host.find("health"));
 		Assert.Contains("sound played snd_getitem", h.events);
 		Assert.Equal(1, count("created eff_getitem(Clone)"));
 		put(6, -3, 5);
-		Assert.Equal(200, hero.chr.life);
+		Assert.Equal(190, hero.chr.life);
 		Assert.Equal(2, count("created eff_getitem(Clone)"));
 		Assert.Empty(Engine.errors);
 	}
@@ -228,7 +229,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J9_camera_follows_within_zone_limits_and_shakes_and_r_restarts()
+	public void J9_camera_follows_within_zone_limits_and_shakes_and_r_restarts_even_while_examining()
 	{
 		start();
 		ud_camera cam = find<ud_camera>("camera_control");
@@ -247,10 +248,15 @@ public class JoTests
 		ud_god god = GameObject.Find("god").GetComponent<ud_god>();
 		god.zanki = 0;
 		jo_hero old = hero;
+		put(-8, 1);
+		h.run(1, KeyCode.C);
+		Assert.Equal(0, Time.timeScale);
 		h.run(1, KeyCode.R);
 		h.run(1);
 		Assert.True(old == null);
 		Assert.Equal(new Vector3(-8, 0, 0), hero.transform.position);
+		h.run(10, KeyCode.RightArrow);
+		Assert.True(hero.transform.position.x > -7.5f);
 		Assert.Same(god, GameObject.Find("god").GetComponent<ud_god>());
 		Assert.Equal(2, god.zanki);
 		Assert.Equal(2, count("scene loaded stage_0"));

@@ -50,8 +50,9 @@ public class ShooterMenuTests
 		string dir = fresh.save();
 		Host h = start("03_ranking", dir);
 		ud_god g = god();
-		g.myData._iUser.rankscore[0] = 9000;
-		g.myData._iUser.rankname[0] = "TOP";
+		g.nannidotype = 1;
+		g.myData._iUser.rankscore_easy[0] = 9000;
+		g.myData._iUser.rankname_easy[0] = "TOP";
 		g.record_score = 5000;
 		cat_nameentry n = find<cat_nameentry>("nameentry");
 		h.run(10);
@@ -68,8 +69,9 @@ public class ShooterMenuTests
 		tap(h, KeyCode.Z);
 		h.run(30);
 		Assert.Equal("OOO", find<TextMesh>("entry0").text + find<TextMesh>("entry1").text + find<TextMesh>("entry2").text);
-		Assert.Equal(new[] { "TOP", "OOO" }, g.myData._iUser.rankname.Take(2));
-		Assert.Equal(5000, g.myData._iUser.rankscore[1]);
+		Assert.Equal(new[] { "TOP", "OOO" }, g.myData._iUser.rankname_easy.Take(2));
+		Assert.Equal(5000, g.myData._iUser.rankscore_easy[1]);
+		Assert.Equal("", g.myData._iUser.rankname[1]);
 		Assert.Contains("<string>OOO</string>", File.ReadAllText(Path.Combine(dir, "savedata.xml")));
 		Assert.Empty(Engine.errors);
 	}

@@ -13,9 +13,9 @@ public class ShooterTests
 	cat_hero hero { get { return GameObject.Find("hero").GetComponent<cat_hero>(); } }
 	ud_god god { get { return GameObject.Find("god").GetComponent<ud_god>(); } }
 
-	Host play(int craft = 0, int difficulty = 0, int stage = 0)
+	Host play(int craft = 0, int difficulty = 0, int stage = 0, bool debug = false)
 	{
-		h = new Host { jikitype = craft, nannidotype = difficulty, nowstage = stage, save = fresh.save(), output = s => { } };
+		h = new Host { jikitype = craft, nannidotype = difficulty, nowstage = stage, save = fresh.save(), debug = debug, output = s => { } };
 		h.start("01_play_all");
 		h.run(1);
 		return h;
@@ -173,6 +173,7 @@ public class ShooterTests
 		Assert.Equal(20, hero.sct);
 		Assert.Contains("created bomber_B(Clone)", h.events);
 		Assert.Contains("sound played snd_bomber", h.events);
+		Assert.Equal(1, h.events.Count(e => e == "sound played snd_bombkasu"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -206,34 +207,21 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C11_continue_spends_a_credit_and_keeps_the_last_digit_else_game_over_goes_to_ranking()
+	public void C11_the_trial_gives_no_credits_so_the_last_life_ends_in_game_over_then_ranking()
 	{
 		play();
+		Assert.Equal(0, god.nowcredit);
 		god.zanki = 0;
-		god.now_score = 123457;
-		until(() => hero.sct == 8009, 700);
-		Assert.Equal(0.2f, Time.timeScale);
-		Assert.True(hero.gam_tr[19].activeSelf);
-		h.run(5);
-		h.run(1, Z);
-		Assert.Equal(8008, hero.sct);
-		h.run(5);
-		h.run(1, C);
-		Assert.Equal(8020, hero.sct);
-		Assert.Equal(1, god.nowcredit);
-		Assert.Equal(2, god.zanki);
-		Assert.Equal(8, god.now_score);
-		Assert.True(god.be_continued);
-		Assert.Empty(Engine.errors);
-		play();
-		god.zanki = 0;
-		god.nowcredit = 0;
-		until(() => hero.sct == 9000, 700);
+		bool countdown = false;
+		for (int i = 0; i < 700 && hero.sct != 9000; i++) { h.run(1); countdown |= hero.sct >= 8001 && hero.sct <= 8009; }
+		Assert.False(countdown);
+		Assert.Equal(9000, hero.sct);
 		h.run(2);
 		Assert.True(hero.gam_tr[7].activeSelf);
 		Assert.Contains("sound played bgm_gameover", h.events);
 		until(() => saw("scene loaded 03_ranking"), 900);
 		Assert.Contains("scene loaded 03_ranking", h.events);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
@@ -319,7 +307,7 @@ public class ShooterTests
 		h.run(2);
 		Assert.Equal(new[] { "number_0000", "number_0001", "number_0002", "number_0000", "number_0009" }, hero.num_score.suujis.Take(5).Select(s => s.sprite.name));
 		Assert.False(hero.num_score.suujis[5].enabled);
-		Assert.Equal(2, hero.num_credit.allnum);
+		Assert.Equal(0, hero.num_credit.allnum);
 		Assert.True(hero.zanki_icon[1].activeSelf);
 		Assert.False(hero.zanki_icon[2].activeSelf);
 		Assert.Equal(0, hero.gaugespr.Count(g => g.enabled));
@@ -351,7 +339,8 @@ public class ShooterTests
 		Assert.Equal(new Color(0.75f, 0.75f, 0.75f, 1), GameObject.Find("tree").GetComponent<SpriteRenderer>().color);
 		Assert.StartsWith("rubble", GameObject.Find("rubble").GetComponent<SpriteRenderer>().sprite.name);
 		cat_changesprite sign = GameObject.Find("sign").GetComponent<cat_changesprite>();
-		sign.henkasprite();
+		Assert.True(sign.sprren_hide.enabled);
+		h.run(5);
 		Assert.Equal("sign2", sign.modesprren.sprite.name);
 		Assert.False(sign.sprren_hide.enabled);
 		Assert.Empty(Engine.errors);
@@ -362,8 +351,7 @@ public class ShooterTests
 	[Fact]
 	public void C22_debug_keys_and_zoom()
 	{
-		play();
-		hero.nowdebugging = true;
+		play(debug: true);
 		tap(KeyCode.Alpha2);
 		Assert.Equal(1, god.jikitype);
 		tap(KeyCode.Alpha0);
@@ -383,7 +371,8 @@ public class ShooterTests
 		h.run(2);
 		Assert.Equal(1, god.nowstage);
 		Assert.Contains("stage1", Engine.scenes());
-		hero.nowdebugging = true;
+		tap(KeyCode.B);
+		Assert.Equal(4, god.zanki);
 		tap(KeyCode.R);
 		h.run(2);
 		Assert.Equal(0, god.jikitype);
