@@ -261,13 +261,8 @@ public class cat_bullet : MonoBehaviour
 
 
         //最後に弾アニメ
-        if (animat.Length == 0)
+        if (animat.Length != 0 && spr != null)
 		{
-			return;
-		}
-
-		if (spr == null) return;
-
 		animgrd += Time.deltaTime;
 		if (animgrd  > animspd)
 		{
@@ -280,6 +275,7 @@ public class cat_bullet : MonoBehaviour
 			}
 
 			spr.sprite = animat[animnow];
+		}
 		}
 
 		if (tail != null && bullettype != "hero_homing" && bullettype != "hero_homing_bomb")

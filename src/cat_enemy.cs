@@ -2573,8 +2573,8 @@ public class cat_enemy : cat_basic {
 		
 		bool dera = true;
 		// The collider is only active while the turret faces within 45 degrees of front or back.
-		// Side-on angles between 45 and 135 turn it off.
-		if(hens > 45f && hens < 135f){
+		// Side-on angles between 45 and 135 or 225 and 315 turn it off.
+		if((hens > 45f && hens < 135f) || (hens > 225f && hens < 315f)){
 			dera = false;
 		}
 		
@@ -3331,10 +3331,9 @@ public class cat_enemy : cat_basic {
 			if(do_once(0f)){
 				selfmoving.x = 0f;
 				
-				// Only the colliders in slots 10 to 16 are switched off here, while entering the
-				// fight enabled slots 9 to 16.
-				for(int i = 0;i < 7;i ++){
-					gam_tr[i + 10].GetComponent<Collider2D>().enabled = false;
+				// The colliders in slots 9 to 16, enabled when the fight began, are switched off.
+				for(int i = 0;i < 8;i ++){
+					gam_tr[i + 9].GetComponent<Collider2D>().enabled = false;
 				}
 				
 				GameObject.Find("bgm_stage").GetComponent<ud_sound>().fadeout = true;

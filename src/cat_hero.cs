@@ -2046,7 +2046,7 @@ public class cat_hero : cat_basic
 				//再生するのでフラグを下ろす
 				audios_ok [a] = false;
 				//ぬいていたら
-				if (audios[a] == null)  			return;
+				if (audios[a] == null)  			continue;
 				
 				
 				//声をだす

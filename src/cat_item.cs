@@ -56,7 +56,7 @@ public class cat_item : MonoBehaviour
 					Destroy(this.gameObject);
 				}
 			}
-		    transform.Translate((vec*spd+gra)*Time.deltaTime);
+		    transform.Translate((vec*spd+gra)*Time.deltaTime, Space.World);
 			// A squared distance under 1.5 (about 1.22 units) starts homing.
 			if(yji.sqrMagnitude<1.5f){
 				gettttt=10;
@@ -64,7 +64,7 @@ public class cat_item : MonoBehaviour
 		}
 		if(gettttt==10){
 			// Homing moves at 10 units per second and no longer bounces or drifts.
-			transform.Translate((Vector3)(yji.normalized*10*Time.deltaTime));
+			transform.Translate((Vector3)(yji.normalized*10*Time.deltaTime), Space.World);
 			rot.z = 180*4;
 			if(yji.sqrMagnitude<0.1f){
 				if(charatype==0){

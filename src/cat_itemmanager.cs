@@ -292,7 +292,7 @@ public class cat_itemmanager : cat_basic
 		}
 		if(itemslist[i].sct == 0){
 			hii.x -= 1.5f;
-			// Past x -4.5 the item turns and moves right at 3 units per second.
+			// Past x -4.5 the item turns and moves right at 3 units per second until x 4.7.
 			if(a.x<-4.5f){
 				itemslist[i].sct = 1;
 			}
@@ -307,6 +307,9 @@ public class cat_itemmanager : cat_basic
 		}
 		if(itemslist[i].sct == 1){
 			hii.x = 3;
+			if(a.x>4.7f){
+				itemslist[i].dead = true;
+			}
 			itemslist[i].gam.transform.Rotate(new Vector3(0, 0, -360) * Time.deltaTime);
 		}
 		hii.y += itemslist[i].grav;
@@ -329,12 +332,12 @@ public class cat_itemmanager : cat_basic
 		}
 		if(itemslist[i].sct == 20){
 				if(itemslist[i].tyoe==0){
-					hr.playsnd("snd_item",(Vector2)transform.position);
+					hr.playsnd("snd_item",(Vector2)a);
 				    hr.addneko(false);
 					hr.addscore(10, false);
 				}
 				if(itemslist[i].tyoe==1){
-				    hr.playsnd_num(15,transform.position);
+				    hr.playsnd_num(15,a);
 					hr.addneko(true);
 					hr.addscore_raw(55550);
 				}

@@ -35,17 +35,18 @@ public class cat_powitem : MonoBehaviour
 	}
 	void totta(){
 		hr.nekomax();
-		// Power level stops at 5; any pickup at 5 awards the large score.
-		if(hr.godde.powerup_level<5){
+		// Power level stops at 5; a pickup already at 5 awards the large score.
+		int mae = hr.godde.powerup_level;
+		if(mae<5){
 			hr.godde.powerup_level+=1;
 		}
-		if(hr.godde.powerup_level==5){
+		if(mae==5){
 			hr.addscore_raw(5000000);
 		}
 		hr.playsnd_num(12,Vector2.zero);
 		
-		// Level-up effect only below the cap; destroyed after two seconds.
-		if(hr.godde.powerup_level<5){
+		// Level-up effect only when the level rose; destroyed after two seconds.
+		if(mae<5){
 		    Destroy(Instantiate(eff,transform.position,Quaternion.identity),2);
 		}
 		

@@ -16,6 +16,7 @@ public class cat_spawner : MonoBehaviour
 		// Spawners placed with positive z at start are removed at once.
 		if(transform.position.z>0){
 		    Destroy(this.gameObject);
+		    enabled = false;
 		}
 	}
 	

@@ -25,14 +25,13 @@ public class dsm_basic : MonoBehaviour
 	{
 		grd+=Time.deltaTime;
 		
-		// grav_now keeps falling without limit, and move_abs2 is built but never applied to the
-		// movement.
+		// grav_now keeps falling without limit; move_abs2 adds it to the controller's move.
 		grav_now-=grav_fallspd*Time.deltaTime;
 		Vector3 move_abs2=selfmoving_abs;
 		move_abs2.y+=grav_now;
 		if(chrcon!=null)
 		{
-			chrcon.Move(selfmoving_abs*Time.deltaTime);
+			chrcon.Move(move_abs2*Time.deltaTime);
 		}
 		if(chrcon==null)
 		{

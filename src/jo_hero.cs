@@ -70,9 +70,9 @@ public class jo_hero : ud_basic
 	{
 		getcursor_ray();
 
-		// Death wins over every other state; the dead state is 5000 and up, so movesct runs only
-		// once.
-		if (chr.dead == 1 && chr.sct < 5000)
+		// Death wins over every state but the revive (-1); the dead state is 5000 and up, so
+		// movesct runs only once.
+		if (chr.dead == 1 && chr.sct >= 0 && chr.sct < 5000)
 		{
 			movesct(5000);
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class jo_ita : MonoBehaviour
 {
-	private Vector3 lossc = Vector3.one;
+	private Vector3 lossc = Vector3.zero;
 	public float bai = 1;
 
 	// Use this for initialization

@@ -299,8 +299,8 @@ public class ud_basic : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Uses squared distances; null entries are skipped but index 0 is the fallback if all are
-	/// farther than 999999.
+	/// Uses squared distances; null entries are skipped, index 0 is the fallback if all are
+	/// farther than 999999, and nothing is updated once every hero is gone.
 	/// </summary>
 	void getneareasthero() {
 		if (chr.searchhero == false) {
@@ -318,6 +318,9 @@ public class ud_basic : MonoBehaviour {
 						chr.hero_nownearest = i;
 					}
 				}
+			}
+			if (chr.heroes [chr.hero_nownearest] == null) {
+				return;
 			}
 			chr.nearesthero_pos = chr.heroes [chr.hero_nownearest].transform.position;
 			chr.nearesthero_dir = new Vector3(0,getYdir (transform.position, chr.heroes [chr.hero_nownearest].transform.position), getZdir (transform.position, chr.heroes [chr.hero_nownearest].transform.position));

@@ -157,6 +157,8 @@ public class ud_chara : MonoBehaviour
         
         if ((((int)chrcon.collisionFlags) & 1) > 0)
         {
+            if (side_atari < 0)
+            { side_atari = 0; }
             side_atari ++;
         }
 
@@ -302,8 +304,8 @@ public class ud_chara : MonoBehaviour
         return dire;
     }
     /// <summary>
-    /// heroes is filled once in Awake. Null entries are skipped, but if every entry is null, index
-    /// 0 is still read.
+    /// heroes is filled once in Awake. Null entries are skipped, and nothing is updated once every
+    /// entry is null.
     /// </summary>
     private void getneareasthero()
     {
@@ -329,6 +331,8 @@ public class ud_chara : MonoBehaviour
                     }
                 }
             }
+            if (heroes[hero_nownearest] == null)
+            { return; }
             nearesthero_pos = heroes[hero_nownearest].transform.position;
             nearesthero_dir = new Vector3(0, 0, getZdir(transform.position, heroes[hero_nownearest].transform.position));
             nearesthero_possa = heroes[hero_nownearest].transform.position;

@@ -113,6 +113,10 @@ public class JoTests
 		Assert.Contains("sound played snd_defeat_mini", h.events);
 		Assert.Contains("created corpse(Clone)", h.events);
 		Assert.Empty(Engine.errors);
+		// With every hero it found gone (null, as a destroyed one compares), an enemy goes on without one.
+		find<jo_enemy>("musi").chr.heroes = new GameObject[1];
+		h.run(2);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
@@ -142,6 +146,17 @@ public class JoTests
 		Assert.Equal(5000, hero.chr.sct);
 		h.run(60, KeyCode.RightArrow);
 		Assert.Equal(5000, hero.chr.sct);
+		// Revive (-1) brings the hero back, even when set on the very frame it dies.
+		hero.chr.sct = -1;
+		h.run(1);
+		Assert.Equal(0, hero.chr.sct);
+		UnityEngine.Object.Instantiate(shot, hero.transform.position + new Vector3(-1.5f, 1, 0), Quaternion.identity);
+		for (int i = 0; i < 20 && hero.chr.dead == 0; i++) h.run(1);
+		Assert.Equal(1, hero.chr.dead);
+		hero.chr.sct = -1;
+		h.run(1);
+		Assert.Equal(0, hero.chr.sct);
+		Assert.Equal(1, hero.chr.life);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -129,6 +129,13 @@ public class OtherTests
 		Assert.Equal(-2.5f, c.transform.position.y, 2);
 		Assert.Equal(-5, c.transform.position.x, 1);
 		Assert.Empty(Engine.errors);
+		// With every hero it found gone (null, as a destroyed one compares), a searching character goes on.
+		c.searchhero = true;
+		c.heroes = new GameObject[1];
+		float grd = c.grd;
+		h.run(2);
+		Assert.True(c.grd > grd);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]

@@ -63,8 +63,11 @@ public class PhysicsTests
 		h.run(60);
 		Assert.True(c.aerial < 0);
 		Assert.Equal(1, c.transform.position.y, 2);
-		// Walking into the wall stops at its face and counts side contact.
+		// Walking into the wall stops at its face and counts side contact from its first frame.
 		c.selfmoving = new Vector3(3, 0, 0);
+		for (int i = 0; i < 90 && c.transform.position.x < 1.99f; i++) h.run(1);
+		h.run(1);
+		Assert.InRange(c.side_atari, 1, 4);
 		h.run(90);
 		Assert.Equal(2, c.transform.position.x, 2);
 		Assert.True(c.side_atari > 0 && c.aerial < 0);

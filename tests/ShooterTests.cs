@@ -117,6 +117,14 @@ public class ShooterTests
 		Assert.NotNull(GameObject.Find("bg_b"));
 		Assert.True(GameObject.Find("BG_camera").transform.position.x > 10);
 		Assert.Empty(Engine.errors);
+
+		// A depth spawner already past z 0 when it starts is removed without spawning.
+		cat_spawner late = new GameObject("late").AddComponent<cat_spawner>();
+		late.transform.position = new Vector3(0, 0, 1);
+		late.emitprefabs = new GameObject("probe");
+		h.run(1);
+		Assert.True(late == null);
+		Assert.Null(GameObject.Find("probe(Clone)"));
 	}
 
 	[Fact]
@@ -144,6 +152,21 @@ public class ShooterTests
 		Assert.True(hero.num_neko.allnum > 0);
 		Assert.True(god.now_score > score);
 		Assert.Empty(Engine.errors);
+
+		// The spinning loose cat homes straight in; a dropped item the hero never nears leaves past x 4.7.
+		play();
+		GameObject cat = GameObject.Find("cat_item");
+		hero.transform.position = cat.transform.position + new Vector3(0, 0.9f, 0);
+		h.run(10);
+		Assert.True(cat == null);
+		Assert.Equal(1, hero.num_neko.allnum);
+		var items = Engine.live().ToList();
+		GameObject.Find("itemmanager").GetComponent<cat_itemmanager>().emititem(new Vector3(-4, -3, 0));
+		GameObject item = Engine.live().Single(g => g.name == "item_neko(Clone)" && !items.Contains(g));
+		hero.transform.position = new Vector3(4.5f, 3.4f, 0);
+		h.run(300);
+		Assert.True(item == null);
+		Assert.Equal(1, hero.num_neko.allnum);
 	}
 
 	[Fact]
@@ -151,7 +174,11 @@ public class ShooterTests
 	{
 		play();
 		god.powerup_level = 4;
+		GameObject second = UnityEngine.Object.Instantiate(GameObject.Find("powerup"), new Vector3(3, 2, 0), Quaternion.identity);
 		chase("powerup");
+		Assert.Equal(5, god.powerup_level);
+		second.transform.position = hero.transform.position;
+		h.run(2);
 		Assert.Equal(5, god.powerup_level);
 		Assert.True(god.now_score >= 5000000);
 		chase("oneup");
