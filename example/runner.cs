@@ -163,7 +163,7 @@ public static partial class others
 		ud_uvscroller uvs = rs_floor(-4, new Vector3(20, 1, 4));
 		uvs.scrolspd = new Vector2(0.5f, 0);
 
-		// U2: a character walking right falls onto the floor and lands.
+		// A character walking right falls onto the floor and lands.
 		GameObject hero = build.obj("hero", null, -6, 0, 0);
 		hero.AddComponent<CharacterController>();
 		ud_chara c = hero.AddComponent<ud_chara>();
@@ -171,7 +171,7 @@ public static partial class others
 		c.selfmoving = new Vector3(1, 0, 0);
 		build.spr("nakami", hero.transform);
 
-		// U6 and ud_tenmetsu: jo_test walks right past the origin, freshly damaged.
+		// jo_test and ud_tenmetsu: jo_test walks right past the origin, freshly damaged.
 		jo_test t = build.with<jo_test>("jo_test", null, -3, 2, 0);
 		t.chr.selfmoving = new Vector3(1, 0, 0);
 		t.chr.damaged_flick = t.chr.damaged_lit = 1.5f;
@@ -191,7 +191,7 @@ public static partial class others
 		face.fix = false;
 		face.tomaincamera = true;
 
-		// U1: a shot that slows and expires, one that leaves the screen, one that stops on a wall,
+		// ud_bullet: a shot that slows and expires, one that leaves the screen, one that stops on a wall,
 		// and four that burst mid-way into a blast that hits (its life is below zero), the fourth
 		// hit dropping an item.
 		GameObject hit = build.prefab("hit", g => g.AddComponent<ParticleSystem>());

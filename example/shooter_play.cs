@@ -12,7 +12,7 @@ public static partial class shooter
 		for (int i = 0; i <= 6; i++)
 		{
 			Host.scene("stage" + i, pl_stage);
-			// C21's sprite effects: flipbook frames, the billboard's flip and shade, the swapped and the random sprite
+			// Sprite effects: flipbook frames, the billboard's flip and shade, the swapped and the random sprite
 			Host.show("stage" + i, () => "| effects " + string.Join(" ", new[] { "torch", "flag", "sign_mode", "rubble" }.Select(n => n + " " + GameObject.Find(n)?.GetComponent<SpriteRenderer>()?.sprite))
 				+ " sign_hide " + (GameObject.Find("sign_hide")?.GetComponent<SpriteRenderer>()?.enabled == true ? "on" : "off")
 				+ " tree " + (GameObject.Find("tree")?.GetComponent<SpriteRenderer>() is SpriteRenderer t ? (t.flipX ? "flipped " : "") + Host.f(t.color.r) : ""));
@@ -388,7 +388,7 @@ public static partial class shooter
 		cat.prefab_get = pl_eff("get_eff", 0.5f);
 		build.spr("cat_item_spr", cat.transform);
 
-		// Sprite effects (C21)
+		// Sprite effects
 		cat_animation an = build.with<cat_animation>("torch", null, -4, -3);
 		an.gameObject.AddComponent<SpriteRenderer>();
 		an.animat = build.sprites("torch", 4);

@@ -1,4 +1,4 @@
-// The side-view action game (eu_*) through all_area + area_0: one test per job E1-E7, then the rules
+// The side-view action game (eu_*) through all_area + area_0: one test per feature, then the rules
 // they rest on (combo timing, jump height, knockback by bullet type, invulnerability, the controller).
 using System;
 using System.IO;
@@ -32,7 +32,7 @@ public class EuTests
 	}
 
 	[Fact]
-	public void E1_walks_jumps_lands_and_drops_through_the_one_way_platform()
+	public void Walks_jumps_lands_and_drops_through_the_one_way_platform()
 	{
 		Host h = start();
 		Assert.Contains("area_0", Engine.scenes());
@@ -55,7 +55,7 @@ public class EuTests
 	}
 
 	[Fact]
-	public void E2_x_combo_slash1_slash2_kick_and_rising_slash_on_release()
+	public void X_combo_slash1_slash2_kick_and_rising_slash_on_release()
 	{
 		Host h = start();
 		Animator a = hero.anime[0];
@@ -84,7 +84,7 @@ public class EuTests
 	}
 
 	[Fact]
-	public void E3_dash_dodge_leaves_afterimages_and_is_invulnerable()
+	public void Dash_dodge_leaves_afterimages_and_is_invulnerable()
 	{
 		Host h = start();
 		h.run(1, RightArrow);
@@ -102,7 +102,7 @@ public class EuTests
 	}
 
 	[Fact]
-	public void E4_c_over_the_weapon_picks_it_up_then_c_fires_nine_shots()
+	public void C_over_the_weapon_picks_it_up_then_c_fires_nine_shots()
 	{
 		Host h = start();
 		h.run(1, C);
@@ -123,7 +123,7 @@ public class EuTests
 	}
 
 	[Fact]
-	public void E5_kani1_comes_faces_and_attacks_then_shots_hurt_and_kill_it()
+	public void Kani1_comes_faces_and_attacks_then_shots_hurt_and_kill_it()
 	{
 		Host h = start();
 		eu_enemy k = kani();
@@ -149,7 +149,7 @@ public class EuTests
 	}
 
 	[Fact]
-	public void E6_enemy_shot_knocks_the_hero_back_with_invulnerability_blink_and_tint()
+	public void Enemy_shot_knocks_the_hero_back_with_invulnerability_blink_and_tint()
 	{
 		Host h = start();
 		GameObject es = GameObject.Find("enemy_shot");
@@ -172,7 +172,7 @@ public class EuTests
 	}
 
 	[Fact]
-	public void E7_camera_rig_follows_wipe_tiles_shrink_text_shadow_copies()
+	public void Camera_rig_follows_wipe_tiles_shrink_text_shadow_copies()
 	{
 		Host h = start();
 		Transform rig = GameObject.Find("camera_rig").transform;

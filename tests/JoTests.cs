@@ -1,4 +1,4 @@
-// The top-down game (J1-J9) through the example's stage_0, then the rules they rest on: the door's
+// The top-down game through the example's stage_0, then the rules they rest on: the door's
 // key and zone, examine's reach and wait, knockback's invulnerability.
 using System;
 using System.Collections.Generic;
@@ -31,7 +31,7 @@ public class JoTests
 	static void near(float want, float got, float tol = 0.02f) { Assert.InRange(got, want - tol, want + tol); }
 
 	[Fact]
-	public void J1_mouse_aims_lever_moves_and_z_held_auto_fires()
+	public void Mouse_aims_lever_moves_and_z_held_auto_fires()
 	{
 		start();
 		Vector3 p = new Vector3(-8, 0, -5);
@@ -56,7 +56,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J2_x_swings_and_a_second_x_chains_the_other_swing()
+	public void X_swings_and_a_second_x_chains_the_other_swing()
 	{
 		start();
 		jo_enemy bee = find<jo_enemy>("bee");
@@ -83,7 +83,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J3_enemies_act_by_type_take_hero_bullets_and_die()
+	public void Enemies_act_by_type_take_hero_bullets_and_die()
 	{
 		start();
 		put(16, 0);
@@ -120,7 +120,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J4_enemy_bullets_hurt_with_knockback_and_death_when_life_runs_out()
+	public void Enemy_bullets_hurt_with_knockback_and_death_when_life_runs_out()
 	{
 		start();
 		GameObject shot = find<jo_enemy>("shooter").chr.pass_prefab[1];
@@ -161,7 +161,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J5_the_spawner_releases_its_enemy_when_the_hero_enters_its_zone()
+	public void The_spawner_releases_its_enemy_when_the_hero_enters_its_zone()
 	{
 		start();
 		h.run(120);
@@ -182,7 +182,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J6_the_door_opens_when_its_key_is_gone_and_the_hero_is_near()
+	public void The_door_opens_when_its_key_is_gone_and_the_hero_is_near()
 	{
 		start();
 		Animator door = find<Animator>("door");
@@ -198,7 +198,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J7_health_adds_life()
+	public void Health_adds_life()
 	{
 		start();
 		hero.chr.life = 90;
@@ -214,7 +214,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J8_examine_reveals_text_while_time_is_frozen_and_z_closes()
+	public void Examine_reveals_text_while_time_is_frozen_and_z_closes()
 	{
 		start();
 		jo_search sign = find<jo_search>("sign");
@@ -244,7 +244,7 @@ public class JoTests
 	}
 
 	[Fact]
-	public void J9_camera_follows_within_zone_limits_and_shakes_and_r_restarts_even_while_examining()
+	public void Camera_follows_within_zone_limits_and_shakes_and_r_restarts_even_while_examining()
 	{
 		start();
 		ud_camera cam = find<ud_camera>("camera_control");

@@ -1,4 +1,4 @@
-// Jobs D1-D3 (runner), P1 (pi_test), U1-U6 (shared, logo) through the example's scenes, then the
+// The runner, pi_test and the shared scripts and logo through the example's scenes, then the
 // rules they rest on.
 using System;
 using System.IO;
@@ -24,7 +24,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void D1_lever_steers_in_x_and_z_and_z_jumps_and_lands()
+	public void Lever_steers_in_x_and_z_and_z_jumps_and_lands()
 	{
 		Host h = start("runner");
 		Transform hero = Host.find("hero").transform;
@@ -45,7 +45,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void D2_floor_scrolls_and_coins_come_and_are_collected()
+	public void Floor_scrolls_and_coins_come_and_are_collected()
 	{
 		Host h = start("runner");
 		h.run(480);
@@ -58,7 +58,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void D3_bomb_and_toge_knock_the_hero_back()
+	public void Bomb_and_toge_knock_the_hero_back()
 	{
 		Host h = start("runner");
 		dsm_hero hero = get<dsm_hero>("hero");
@@ -75,7 +75,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void P1_mouse_looks_lever_moves_with_the_view_and_shots_stop_on_the_wall()
+	public void Mouse_looks_lever_moves_with_the_view_and_shots_stop_on_the_wall()
 	{
 		Host h = start("pi_test");
 		Transform hero = Host.find("hero").transform, view = Host.find("view").transform;
@@ -97,7 +97,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void U1_shots_fly_slow_expire_leave_the_screen_stop_on_walls_and_hit()
+	public void Shots_fly_slow_expire_leave_the_screen_stop_on_walls_and_hit()
 	{
 		Host h = start("shared");
 		ud_bullet shot = get<ud_bullet>("shot");
@@ -116,7 +116,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void U2_a_character_falls_and_lands_under_gravity()
+	public void A_character_falls_and_lands_under_gravity()
 	{
 		Host h = start("shared");
 		ud_chara c = get<ud_chara>("hero");
@@ -139,7 +139,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void U3_z_fades_the_logo_and_loads_scene_1()
+	public void Z_fades_the_logo_and_loads_scene_1()
 	{
 		Host h = start("logo");
 		Assert.Equal(0, Host.scenes["logo"].index);
@@ -152,7 +152,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void U4_blink_and_tint_effects_billboards_and_uv_scroll()
+	public void Blink_and_tint_effects_billboards_and_uv_scroll()
 	{
 		Host h = start("shared");
 		Renderer blink = Host.find("jo_test").transform.Find("nakami").GetComponent<Renderer>();
@@ -181,7 +181,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void U5_k_captures_the_screen_to_png()
+	public void K_captures_the_screen_to_png()
 	{
 		Host h = start("shared");
 		h.run(1, KeyCode.K);
@@ -191,7 +191,7 @@ public class OtherTests
 	}
 
 	[Fact]
-	public void U6_jo_test_shows_the_angle_to_the_origin()
+	public void Jo_test_shows_the_angle_to_the_origin()
 	{
 		Host h = start("shared");
 		jo_test t = get<jo_test>("jo_test");

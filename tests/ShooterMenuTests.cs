@@ -1,4 +1,5 @@
-// The shooter's menus (C16-C19) through the example's scenes, then the ranking and save rules of ud_god.
+// The shooter's menus (ending, name entry, ranking, save) through the example's scenes, then the
+// ranking and save rules of ud_god.
 using System;
 using System.IO;
 using System.Linq;
@@ -19,7 +20,7 @@ public class ShooterMenuTests
 	static void tap(Host h, params KeyCode[] keys) { h.run(1, keys); h.run(10); }
 
 	[Fact]
-	public void C16_ending_bobs_rolls_fast_forwards_and_goes_to_ranking()
+	public void Ending_bobs_rolls_fast_forwards_and_goes_to_ranking()
 	{
 		Host h = start("02_ending", fresh.save());
 		cat_ending e = find<cat_ending>("ending");
@@ -45,7 +46,7 @@ public class ShooterMenuTests
 	}
 
 	[Fact]
-	public void C17_three_letters_then_end_store_the_name_in_the_row_pushranking_gave_and_save_it()
+	public void Three_letters_then_end_store_the_name_in_the_row_pushranking_gave_and_save_it()
 	{
 		string dir = fresh.save();
 		Host h = start("03_ranking", dir);
@@ -77,7 +78,7 @@ public class ShooterMenuTests
 	}
 
 	[Fact]
-	public void C18_rows_fill_from_the_saved_tables_one_by_one_scroll_and_left_right_do_not_switch()
+	public void Rows_fill_from_the_saved_tables_one_by_one_scroll_and_left_right_do_not_switch()
 	{
 		string dir = fresh.save();
 		start("03_ranking", dir);
@@ -116,7 +117,7 @@ public class ShooterMenuTests
 	}
 
 	[Fact]
-	public void C19_save_data_is_loaded_at_the_next_start()
+	public void Save_data_is_loaded_at_the_next_start()
 	{
 		string dir = fresh.save();
 		Host h = start("03_ranking", dir);

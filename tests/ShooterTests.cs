@@ -1,4 +1,4 @@
-// The shooter's jobs (C1-C15, C20-C22 of JOBS.md) through the example's 01_play_all and stage scenes,
+// The shooter's play through the example's 01_play_all and stage scenes,
 // then the rules they rest on. Each test starts a fresh engine with its own save folder.
 using System;
 using System.IO;
@@ -40,7 +40,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C1_lever_moves_the_hero_inside_the_screen()
+	public void Lever_moves_the_hero_inside_the_screen()
 	{
 		play();
 		h.run(6, Right);
@@ -54,7 +54,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C2_Z_fires_the_crafts_shot_by_level_from_its_sockets_and_the_shots_fly()
+	public void Z_fires_the_crafts_shot_by_level_from_its_sockets_and_the_shots_fly()
 	{
 		play(craft: 2);
 		god.powerup_level = 3;
@@ -81,7 +81,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C3_enemy_guns_aim_turn_fan_and_scale_with_difficulty()
+	public void Enemy_guns_aim_turn_fan_and_scale_with_difficulty()
 	{
 		play(difficulty: 2);
 		h.run(170);
@@ -101,7 +101,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C4_spawners_release_enemies_as_the_stage_moves()
+	public void Spawners_release_enemies_as_the_stage_moves()
 	{
 		play();
 		h.run(20);
@@ -128,7 +128,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C5_enemies_move_take_shots_and_die_with_explosion_debris_score_and_items()
+	public void Enemies_move_take_shots_and_die_with_explosion_debris_score_and_items()
 	{
 		play();
 		h.run(40);
@@ -143,7 +143,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C6_items_are_drawn_to_the_hero_and_add_cats_and_score()
+	public void Items_are_drawn_to_the_hero_and_add_cats_and_score()
 	{
 		play();
 		until(() => saw("destroyed plane_aim(Clone)"), 120, Z);
@@ -170,7 +170,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C7_power_up_raises_the_level_or_scores_at_the_cap_and_1up_adds_a_life()
+	public void Power_up_raises_the_level_or_scores_at_the_cap_and_1up_adds_a_life()
 	{
 		play();
 		god.powerup_level = 4;
@@ -187,7 +187,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C8_X_misfires_until_the_gauge_is_full_then_fires_the_crafts_bomb()
+	public void X_misfires_until_the_gauge_is_full_then_fires_the_crafts_bomb()
 	{
 		play();
 		h.run(10);
@@ -205,7 +205,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C9_a_hit_costs_a_life_then_the_hero_respawns_blinking()
+	public void A_hit_costs_a_life_then_the_hero_respawns_blinking()
 	{
 		play();
 		until(() => hero.sct == 5000, 600);
@@ -222,7 +222,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C10_a_kill_past_the_threshold_extends()
+	public void A_kill_past_the_threshold_extends()
 	{
 		play();
 		god.now_score = god.extendmade - 50;
@@ -234,7 +234,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C11_the_trial_gives_no_credits_so_the_last_life_ends_in_game_over_then_ranking()
+	public void The_trial_gives_no_credits_so_the_last_life_ends_in_game_over_then_ranking()
 	{
 		play();
 		Assert.Equal(0, god.nowcredit);
@@ -252,7 +252,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C12_boss_intro_music_phases_and_defeat_clear_the_stage()
+	public void Boss_intro_music_phases_and_defeat_clear_the_stage()
 	{
 		play();
 		until(() => GameObject.Find("boss") != null, 500, Z);
@@ -272,7 +272,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C13_clear_tallies_wipes_and_goes_on_to_the_next_stage_or_the_ending()
+	public void Clear_tallies_wipes_and_goes_on_to_the_next_stage_or_the_ending()
 	{
 		play();
 		until(() => hero.sct == 1001, 1200, Z);
@@ -297,7 +297,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C14_pause_menu_resumes_restarts_goes_to_title_or_resets()
+	public void Pause_menu_resumes_restarts_goes_to_title_or_resets()
 	{
 		play();
 		ud_pausemenu pm = GameObject.Find("pausemenu").GetComponent<ud_pausemenu>();
@@ -327,7 +327,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C15_HUD_shows_score_cats_credits_lives_and_gauge()
+	public void HUD_shows_score_cats_credits_lives_and_gauge()
 	{
 		play();
 		god.now_score = 90210;
@@ -345,7 +345,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C20_endless_group_pays_a_time_bonus_once_its_enemies_are_gone()
+	public void Endless_group_pays_a_time_bonus_once_its_enemies_are_gone()
 	{
 		play();
 		until(() => saw("sound played snd_bonus"), 400, Z);
@@ -355,7 +355,7 @@ public class ShooterTests
 	}
 
 	[Fact]
-	public void C21_sprite_effects_flip_shade_swap_and_pick()
+	public void Sprite_effects_flip_shade_swap_and_pick()
 	{
 		play();
 		SpriteRenderer torch = GameObject.Find("torch").GetComponent<SpriteRenderer>();
@@ -376,7 +376,7 @@ public class ShooterTests
 	void tap(KeyCode k) { h.run(1, k); h.run(1); }
 
 	[Fact]
-	public void C22_debug_keys_and_zoom()
+	public void Debug_keys_and_zoom()
 	{
 		play(debug: true);
 		tap(KeyCode.Alpha2);
@@ -408,7 +408,7 @@ public class ShooterTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// ---- rules the jobs rest on
+	// ---- rules the play rests on
 	[Fact]
 	public void Rule_extend_threshold_and_score_multipliers()
 	{
