@@ -113,14 +113,14 @@ public class ud_chara : MonoBehaviour
     }
 
     /// <summary>
-    /// Flag 4 is CollisionFlags.Below. aerial counts frames up while airborne and down while
-    /// grounded, resetting on each change. pastaerial keeps how long the last airtime lasted.
+    /// aerial counts frames up while airborne and down while grounded, resetting on each change.
+    /// pastaerial keeps how long the last airtime lasted.
     /// </summary>
     private void findstand()
     {
         if (chrcon == null) { return; }
 
-        if ((((int)chrcon.collisionFlags) & 4)<= 0)
+        if ((chrcon.collisionFlags & CollisionFlags.Below) == 0)
         {
             if (aerial<0)
             {
@@ -131,7 +131,7 @@ public class ud_chara : MonoBehaviour
             aerial++;
         }
 
-        if ((((int)chrcon.collisionFlags) & 4) > 0)
+        if ((chrcon.collisionFlags & CollisionFlags.Below) != 0)
         {
             if (aerial>0)
             {
@@ -148,21 +148,20 @@ public class ud_chara : MonoBehaviour
         }
     }
     /// <summary>
-    /// Flag 1 is CollisionFlags.Sides. side_atari counts touching frames upward and free frames
-    /// downward, held between -60 and 60.
+    /// side_atari counts touching frames upward and free frames downward, held between -60 and 60.
     /// </summary>
     private void findwall()
     {
         if (chrcon==null) { return; }
         
-        if ((((int)chrcon.collisionFlags) & 1) > 0)
+        if ((chrcon.collisionFlags & CollisionFlags.Sides) != 0)
         {
             if (side_atari < 0)
             { side_atari = 0; }
             side_atari ++;
         }
 
-        if ((((int)chrcon.collisionFlags) & 1) <= 0)
+        if ((chrcon.collisionFlags & CollisionFlags.Sides) == 0)
         {
             if (side_atari>0)
             {
