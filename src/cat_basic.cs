@@ -189,7 +189,7 @@ public class cat_basic : MonoBehaviour
 	{
 		if((emitpre!=null)&&(pos_tr[postr_num]!=null))
 		{
-			GameObject em=(GameObject)Instantiate(emitpre,
+			GameObject em=Instantiate(emitpre,
 			                                      pos_tr[postr_num].position,
 			                                      pos_tr[postr_num].rotation);
 			
@@ -357,7 +357,7 @@ public class cat_basic : MonoBehaviour
 	//基本変数に実装されたオリジナルのインスタンス化のメソッド。
 	public void emit(GameObject pref, Vector3 pos, Vector3 rol ,float death = -1)
 	{
-		GameObject em = (GameObject)Instantiate(pref,
+		GameObject em = Instantiate(pref,
 		                                        pos,
 		                                        Quaternion.Euler(rol));
 		if (death > 0)
@@ -367,7 +367,7 @@ public class cat_basic : MonoBehaviour
 	}
 	public void emittrans(GameObject pref, Transform trs, float death = -1)
 	{
-		GameObject em = (GameObject)Instantiate(pref,
+		GameObject em = Instantiate(pref,
 		                                        trs.position,
 		                                        trs.rotation);
 		if (death > 0)
@@ -380,7 +380,7 @@ public class cat_basic : MonoBehaviour
 		// Spawns with the transform's rotation plus roloffset degrees around Z.
 		Vector3 na = trs.rotation.eulerAngles;
 		na.z += roloffset;
-		GameObject em = (GameObject)Instantiate(pref,
+		GameObject em = Instantiate(pref,
 		                                        trs.position,
 		                                        Quaternion.Euler(na));
 		if (death > 0)

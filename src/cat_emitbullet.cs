@@ -67,7 +67,7 @@ public class cat_emitbullet:MonoBehaviour{
 			if(ways>1){
 				spd*=0.7f;
 				// Example: 7 ways become ceil(4.2) = 5, and 5 ways become 3.
-				ways=Mathf.CeilToInt((float)ways*0.6f);
+				ways=Mathf.CeilToInt(ways*0.6f);
 				wayspread*=0.7f;
 			}
 			grdrate*=1.5f;
@@ -89,7 +89,7 @@ public class cat_emitbullet:MonoBehaviour{
 			if(death_speedup)spd*=1.5f;
 			if(death_wayup){
 				// Example: 3 ways become ceil(4.5) = 5. Two ways stay unchanged.
-				if(ways>=3)ways=Mathf.CeilToInt((float)ways*1.5f);
+				if(ways>=3)ways=Mathf.CeilToInt(ways*1.5f);
 				if(ways==1)ways=3;
 			}
 			if(death_speedup==false)spd*=1.2f;
@@ -206,7 +206,7 @@ public class cat_emitbullet:MonoBehaviour{
 		}
 	}
 	void insta(Vector3 posit,Vector3 rolt){
-		GameObject name=(GameObject)Instantiate(prefab_bullet,posit,Quaternion.Euler(rolt));
+		GameObject name=Instantiate(prefab_bullet,posit,Quaternion.Euler(rolt));
 		if(oya!=null)name.transform.parent=oya;
 		cat_bullet bul=name.GetComponent<cat_bullet>();
 		if(bul!=null){

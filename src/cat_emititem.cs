@@ -15,7 +15,7 @@ public class cat_emititem:MonoBehaviour{
 		itemtype=0;
 		if(bombered)itemtype=1;
 		// Truncated: 3 items become 4.
-		if(braved)itemnum=(int)((float)itemnum*1.5f);
+		if(braved)itemnum=(int)(itemnum*1.5f);
 		// At least one item always drops, so the emitter always reaches its self-destroy.
 		itemnum=Mathf.Max(itemnum , 1);
 	}

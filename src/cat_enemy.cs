@@ -337,8 +337,8 @@ public class cat_enemy : cat_basic {
 		//potatoimo
 		if(aite.tag == "lifter" && charatype == "potato_imo"){
 			hr.playsnd("snd_imobreak",aite.transform.position);
-			GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.Euler(0,0,Random.Range(0f,360f))) as GameObject;
-			GameObject exp2 = Instantiate(prefab_exp,pos,Quaternion.identity) as GameObject;
+			GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.Euler(0,0,Random.Range(0f,360f)));
+			GameObject exp2 = Instantiate(prefab_exp,pos,Quaternion.identity);
 			Destroy(gameObject);
 		}
 		
@@ -397,7 +397,7 @@ public class cat_enemy : cat_basic {
 				}
 				
 				if(prefab_item != null){
-					GameObject item = Instantiate(prefab_item,transform.position,Quaternion.identity) as GameObject;
+					GameObject item = Instantiate(prefab_item,transform.position,Quaternion.identity);
 					cat_emititem c_func = item.GetComponent<cat_emititem>();
 					
 					if(brave > 0f){
@@ -420,7 +420,7 @@ public class cat_enemy : cat_basic {
 				Instantiate(prefab_exp,transform.position,Quaternion.identity);
 				
 				if(prefab_hahen != null){
-					GameObject hehe = Instantiate(prefab_hahen,transform.position,Quaternion.identity) as GameObject;
+					GameObject hehe = Instantiate(prefab_hahen,transform.position,Quaternion.identity);
 					Destroy(hehe,1f);
 				}
 				
@@ -695,9 +695,9 @@ public class cat_enemy : cat_basic {
 			}
 			
 			if(sct == 5000 && do_second(0f)){
-				GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.identity) as GameObject;
-				GameObject exp2 = Instantiate(gam_tr[0],pos,Quaternion.identity) as GameObject;
-				GameObject exp3 = Instantiate(gam_tr[0],pos,Quaternion.identity) as GameObject;
+				GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.identity);
+				GameObject exp2 = Instantiate(gam_tr[0],pos,Quaternion.identity);
+				GameObject exp3 = Instantiate(gam_tr[0],pos,Quaternion.identity);
 			}
 			
 		}
@@ -894,7 +894,7 @@ public class cat_enemy : cat_basic {
 			turn2dir(transform,-90f,0.3f);
 			
 			if(pos.y < -3.3f){
-				GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.Euler(0f,0f,90f)) as GameObject;
+				GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.Euler(0f,0f,90f));
 				Destroy(exp,0.1f);
 				hr.playsnd (snd_exp_shurui,transform.position);
 				Instantiate(prefab_exp,transform.position,Quaternion.identity);
@@ -2206,7 +2206,7 @@ public class cat_enemy : cat_basic {
 					}
 					
 					if(prefab_item != null){
-						GameObject item = Instantiate(prefab_item,pos_tr[ude_num].position,Quaternion.identity) as GameObject;
+						GameObject item = Instantiate(prefab_item,pos_tr[ude_num].position,Quaternion.identity);
 						if(bombered > 0f){
 							item.GetComponent<cat_emititem>().bombered = true;
 						}
@@ -2605,7 +2605,7 @@ public class cat_enemy : cat_basic {
 				// Every 0.6 s one imo spawns at each of markers 1 to 19, so pos_tr needs at least
 				// 21 entries including the parent at 20.
 				for(int i = 1;i < 20;i ++){
-					GameObject imo = Instantiate(gam_tr[0],pos_tr[i].position,pos_tr[i].localRotation) as GameObject;
+					GameObject imo = Instantiate(gam_tr[0],pos_tr[i].position,pos_tr[i].localRotation);
 					imo.transform.parent = pos_tr[20];
 					imo.transform.localRotation = Quaternion.Euler(0f,0f,0f);
 				}
@@ -2702,8 +2702,8 @@ public class cat_enemy : cat_basic {
 		}
 		
 		if(sct == 5000 && do_second(0f)){
-			GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.identity) as GameObject;
-			GameObject exp2 = Instantiate(gam_tr[0],pos,Quaternion.identity) as GameObject;
+			GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.identity);
+			GameObject exp2 = Instantiate(gam_tr[0],pos,Quaternion.identity);
 		}
 		
 		death_kyo();

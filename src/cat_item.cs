@@ -25,7 +25,7 @@ public class cat_item : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector2 yji =(Vector2)(hr.transform.position - transform.position);
+		Vector2 yji =hr.transform.position - transform.position;
 		Vector3 rot = new Vector3(0,0,360);
 		
 		
@@ -64,16 +64,16 @@ public class cat_item : MonoBehaviour
 		}
 		if(gettttt==10){
 			// Homing moves at 10 units per second and no longer bounces or drifts.
-			transform.Translate((Vector3)(yji.normalized*10*Time.deltaTime), Space.World);
+			transform.Translate(yji.normalized*10*Time.deltaTime, Space.World);
 			rot.z = 180*4;
 			if(yji.sqrMagnitude<0.1f){
 				if(charatype==0){
-					hr.playsnd("snd_item",(Vector2)transform.position);
+					hr.playsnd("snd_item",transform.position);
 					hr.addneko(false);
 					hr.addscore(10,  false);
 				}
 				if(charatype==1){
-					hr.playsnd("snd_item",(Vector2)transform.position);
+					hr.playsnd("snd_item",transform.position);
 					hr.addneko(true);
 					hr.addscore(100,  false);
 				}

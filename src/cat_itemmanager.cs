@@ -36,11 +36,11 @@ public class cat_itemmanager : cat_basic
 		t.pos = positi;
 		if (typo == 0)
 		{
-			t.gam = (GameObject)Instantiate(prefab_itm, positi, Quaternion.identity);
+			t.gam = Instantiate(prefab_itm, positi, Quaternion.identity);
 		}
 		if (typo == 1)
 		{
-			t.gam = (GameObject)Instantiate(prefab_itm2, positi, Quaternion.identity);
+			t.gam = Instantiate(prefab_itm2, positi, Quaternion.identity);
 		}
 		// Type 9 sits at z 1; all other items at z 0.
 		t.pos.z = 0;
@@ -62,7 +62,7 @@ public class cat_itemmanager : cat_basic
 		}
 		cat_item_koes t = new cat_item_koes();
 		t.pos = trs.position;
-		t.gam = (GameObject)Instantiate(prefab_eff[0], trs.position, trs.rotation);
+		t.gam = Instantiate(prefab_eff[0], trs.position, trs.rotation);
 		t.pos.z = -1;
 		t.tyoe = typo;
 		t.houkou = trs.rotation.eulerAngles.z;
@@ -77,7 +77,7 @@ public class cat_itemmanager : cat_basic
 		}
 		cat_item_koes t = new cat_item_koes();
 		t.pos = trs.position;
-		t.gam = (GameObject)Instantiate(prefab_eff[0], trs.position,trs.rotation);
+		t.gam = Instantiate(prefab_eff[0], trs.position,trs.rotation);
 		t.pos.z = 1;
 		t.tyoe = typo;
 		t.houkou = trs.rotation.eulerAngles.z + houkouplus;
@@ -89,7 +89,7 @@ public class cat_itemmanager : cat_basic
 	{
 		cat_item_koes t = new cat_item_koes();
 		t.pos = poss;
-		t.gam = (GameObject)Instantiate(prefab_eff[0], poss,Quaternion.Euler(rols));
+		t.gam = Instantiate(prefab_eff[0], poss,Quaternion.Euler(rols));
 		t.pos.z = 1;
 		t.tyoe = typo;
 		t.houkou = rols.z + houkouplus;
@@ -332,7 +332,7 @@ public class cat_itemmanager : cat_basic
 		}
 		if(itemslist[i].sct == 20){
 				if(itemslist[i].tyoe==0){
-					hr.playsnd("snd_item",(Vector2)a);
+					hr.playsnd("snd_item",a);
 				    hr.addneko(false);
 					hr.addscore(10, false);
 				}

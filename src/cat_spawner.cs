@@ -50,7 +50,7 @@ public class cat_spawner : MonoBehaviour
 		Vector3 gam = transform.position;
 		// Spawned enemies go to z 0, the play plane.
 		gam.z=0;
-	    GameObject hj = (GameObject)Instantiate(emitprefabs,gam,transform.rotation);
+	    GameObject hj = Instantiate(emitprefabs,gam,transform.rotation);
 		cat_enemy k = hj.GetComponent<cat_enemy>();
 		if(parenter != null){
 		    parenter.tourolku(hj);

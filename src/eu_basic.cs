@@ -422,7 +422,7 @@ public class eu_basic : MonoBehaviour {
 
 	public void emit( GameObject pref , Vector3 pos , Vector3 rol , float death = -1 )
 	{
-		GameObject gam = (GameObject)Instantiate(pref, pos, Quaternion.Euler( rol ) );
+		GameObject gam = Instantiate(pref, pos, Quaternion.Euler( rol ) );
 		if( death>0 )
 		{
 			Destroy( gam , death );
@@ -438,7 +438,7 @@ public class eu_basic : MonoBehaviour {
 	}
 	public void emittrans( GameObject pref , Transform trs , float death = -1 )
 	{
-		GameObject gam = (GameObject)Instantiate(pref, trs.position , trs.rotation );
+		GameObject gam = Instantiate(pref, trs.position , trs.rotation );
 		if( death>0 )
 		{
 			Destroy( gam , death );
@@ -450,7 +450,7 @@ public class eu_basic : MonoBehaviour {
 		Vector3 fromEuler = trs.rotation.eulerAngles;
 		fromEuler.z = getrealangletrans(trs);
 		fromEuler.z += roloffset;
-		GameObject gam = (GameObject)Instantiate(pref, trs.position , Quaternion.Euler( fromEuler ) );
+		GameObject gam = Instantiate(pref, trs.position , Quaternion.Euler( fromEuler ) );
 		if( death>0 )
 		{
 			Destroy( gam , death );

@@ -279,7 +279,7 @@ public class eu_enemy : eu_basic {
 			bul.hitreact( transform );
 			lesslife( bul.atk );
 			yarare_meter = 1;
-			yarare_vec = (Vector3)bul.getmuki();
+			yarare_vec = bul.getmuki();
 			// heaviness_type is always reset to 0 by zako_small_all, so only this first branch
 			// handles bultype 100.
 			if( heaviness_type == 0 )

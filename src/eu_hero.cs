@@ -626,7 +626,7 @@ public class eu_hero : eu_basic  {
 		if (zanzougrd < 0) {
 			// Spawns an afterimage at most every 0.04 s, copying the current sprite and world
 			// scale.
-			GameObject zan = (GameObject)Instantiate (gam_tr[1], pos_tr[3].position, Quaternion.identity) as GameObject;
+			GameObject zan = Instantiate (gam_tr[1], pos_tr[3].position, Quaternion.identity);
 			zan.GetComponent<SpriteRenderer> ().sprite = pos_tr[3].GetComponent<SpriteRenderer> ().sprite;
 			zan.transform.localScale = pos_tr[3].lossyScale;
 

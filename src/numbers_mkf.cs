@@ -47,27 +47,27 @@ public class numbers_mkf : MonoBehaviour
         int hfnara = (int)(atai % 100000000);
         int hfmoto = (int)(atai / 100000000);
 
-        suuji[0] = (int)(hfnara % 10);
-        suuji[1] = (int)(hfnara % 100) / 10;
-        suuji[2] = (int)(hfnara % 1000) / 100;
-        suuji[3] = (int)(hfnara % 10000) / 1000;
-        suuji[4] = (int)(hfnara % 100000) / 10000;
-        suuji[5] = (int)(hfnara % 1000000) / 100000;
-        suuji[6] = (int)(hfnara % 10000000) / 1000000;
-        suuji[7] = (int)(hfnara % 100000000) / 10000000;
-        suuji[8] = (int)(hfnara % 100000000) / 10000000;
+        suuji[0] = hfnara % 10;
+        suuji[1] = (hfnara % 100) / 10;
+        suuji[2] = (hfnara % 1000) / 100;
+        suuji[3] = (hfnara % 10000) / 1000;
+        suuji[4] = (hfnara % 100000) / 10000;
+        suuji[5] = (hfnara % 1000000) / 100000;
+        suuji[6] = (hfnara % 10000000) / 1000000;
+        suuji[7] = (hfnara % 100000000) / 10000000;
+        suuji[8] = (hfnara % 100000000) / 10000000;
         // This overwrites the value set on the line above; index 8 takes the first digit of the
         // high part.
-        suuji[8] = (int)(hfmoto % 10);
-        suuji[9] = (int)(hfmoto % 100) / 10;
-        suuji[10] = (int)(hfmoto % 1000) / 100;
-        suuji[11] = (int)(hfmoto % 10000) / 1000;
-        suuji[12] = (int)(hfmoto % 100000) / 10000;
-        suuji[13] = (int)(hfmoto % 1000000) / 100000;
-        suuji[14] = (int)(hfmoto % 10000000) / 1000000;
-        suuji[15] = (int)(hfmoto % 100000000) / 10000000;
+        suuji[8] = hfmoto % 10;
+        suuji[9] = (hfmoto % 100) / 10;
+        suuji[10] = (hfmoto % 1000) / 100;
+        suuji[11] = (hfmoto % 10000) / 1000;
+        suuji[12] = (hfmoto % 100000) / 10000;
+        suuji[13] = (hfmoto % 1000000) / 100000;
+        suuji[14] = (hfmoto % 10000000) / 1000000;
+        suuji[15] = (hfmoto % 100000000) / 10000000;
         // Digits above index 16 are never filled, so they stay zero.
-        suuji[16] = (int)(hfmoto % 1000000000) / 100000000;
+        suuji[16] = (hfmoto % 1000000000) / 100000000;
     }
 
     void changegraphic()

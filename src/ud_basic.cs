@@ -659,7 +659,7 @@ public class ud_basic : MonoBehaviour {
 	}
 
 	public void shoottama_trans (GameObject obje,Transform trf,float deadbyou = -1) {
-		GameObject hama = Instantiate (obje, trf.position, trf.rotation) as GameObject;
+		GameObject hama = Instantiate (obje, trf.position, trf.rotation);
 		if (deadbyou > 0) {
 			Destroy (hama, deadbyou);
 		}
@@ -703,7 +703,7 @@ public class ud_basic : MonoBehaviour {
 
 		}
 
-		GameObject hama = Instantiate (chr.pass_prefab [prefabnum], haham, Quaternion.Euler (kop)) as GameObject;
+		GameObject hama = Instantiate (chr.pass_prefab [prefabnum], haham, Quaternion.Euler (kop));
 		ud_basic basic = hama.GetComponent<ud_basic> ();
 		if (basic != null) {
 			// Only prefabs carrying ud_basic get their speed scaled.

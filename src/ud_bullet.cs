@@ -239,7 +239,7 @@ public class ud_bullet : ud_basic
         // exist in the scene.
         if (snd_hit != string.Empty)//当たって消滅
         {
-            hitsound = (GameObject)GameObject.Find( snd_hit);
+            hitsound = GameObject.Find( snd_hit);
             hitsound.GetComponent<AudioSource>().Play();
         }
     }
@@ -296,7 +296,7 @@ public class ud_bullet : ud_basic
         }
         // The guard sound lookup has no empty-name check, so a scene object named by snd_guard has
         // to exist.
-        guardsound = (GameObject)GameObject.Find(snd_guard);
+        guardsound = GameObject.Find(snd_guard);
         guardsound.GetComponent<AudioSource>().Play();
     }
 
