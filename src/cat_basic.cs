@@ -148,14 +148,12 @@ public class cat_basic : MonoBehaviour
 	}
 	public	Vector3	randxy(float yoko,float tate)
 	{
-		Vector3 na=new  Vector3(UnityEngine.Random.Range(-yoko,yoko),UnityEngine.Random.Range(-tate,tate),0);
-		return na;
+		return new  Vector3(UnityEngine.Random.Range(-yoko,yoko),UnityEngine.Random.Range(-tate,tate),0);
 		}
 		
 	public	float	randrange(float yoko)
 	{
-		float na=UnityEngine.Random.Range(-yoko,yoko);
-		return na;
+		return UnityEngine.Random.Range(-yoko,yoko);
 	}
 	/// <summary>
 	/// Only null entries are skipped; an index outside gam_tr still throws.

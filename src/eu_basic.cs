@@ -256,14 +256,12 @@ public class eu_basic : MonoBehaviour {
 
 	public Vector3 randxy( float yoko , float tate )
 	{
-		Vector3 ret = new Vector3( Random.Range( -yoko , yoko ) , Random.Range( -tate , tate ) , 0 );
-		return ret;
+		return new Vector3( Random.Range( -yoko , yoko ) , Random.Range( -tate , tate ) , 0 );
 	}
 
 	public float randrange( float yoko )
 	{
-		float ret = Random.Range( -yoko , yoko );
-		return ret;
+		return Random.Range( -yoko , yoko );
 	}
 
 
@@ -433,8 +431,7 @@ public class eu_basic : MonoBehaviour {
 	{
 		// Gives the world facing of trs's local +x, so it takes flipped parents and negative scale
 		// into account.
-		float targetangle = getZdir( trs.position , trs.TransformPoint(Vector3.right) );
-		return targetangle;
+		return getZdir( trs.position , trs.TransformPoint(Vector3.right) );
 	}
 	public void emittrans( GameObject pref , Transform trs , float death = -1 )
 	{

@@ -522,21 +522,18 @@ private void checkgod()
 
     public float rand(float kazu)
     {
-        float kazzuu = Random.Range(-kazu, kazu);
-        return kazzuu;
+        return Random.Range(-kazu, kazu);
     }
 
     public Vector3 randXYZ(float kazu)
     {
-        Vector3 kazu3 = new Vector3(Random.Range(-kazu, kazu), Random.Range(-kazu, kazu)
+        return new Vector3(Random.Range(-kazu, kazu), Random.Range(-kazu, kazu)
             , Random.Range(-kazu, kazu));
-        return kazu3;
     }
     
     public Vector3 randXZ(float kazu)
     {
-        Vector3 kazu3 = new Vector3(Random.Range(-kazu, kazu),0, Random.Range(-kazu, kazu));
-        return kazu3;
+        return new Vector3(Random.Range(-kazu, kazu),0, Random.Range(-kazu, kazu));
     }
     /// <summary>
     /// A negative kazu_2 means the y range uses kazu too.
@@ -547,8 +544,7 @@ private void checkgod()
         {
             kazu_2 = kazu;
         }
-        Vector3 kazu3 = new Vector3(Random.Range(-kazu, kazu), Random.Range(-kazu_2, kazu_2), 0);
-        return kazu3;
+        return new Vector3(Random.Range(-kazu, kazu), Random.Range(-kazu_2, kazu_2), 0);
     }
     public void shoottama(GameObject obje,float zrot,Vector3 trf)
     {
