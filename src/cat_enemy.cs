@@ -420,8 +420,8 @@ public class cat_enemy : cat_basic {
 				Instantiate(prefab_exp,transform.position,Quaternion.identity);
 				
 				if(prefab_hahen != null){
-					GameObject hehe = Instantiate(prefab_hahen,transform.position,Quaternion.identity);
-					Destroy(hehe,1f);
+					GameObject hahen = Instantiate(prefab_hahen,transform.position,Quaternion.identity);
+					Destroy(hahen,1f);
 				}
 				
 				
@@ -472,12 +472,12 @@ public class cat_enemy : cat_basic {
 				deathbaku = 0.08f;
 				hr.camerashake = 0.5f;
 				
-				Vector3 hah = trs.position;
+				Vector3 bakupos = trs.position;
 				float hanni = 2f;
-				hah += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
+				bakupos += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
 				
-				hr.playsnd (snd_exp_sub_shurui,hah);
-				Instantiate(prefab_exp_sub,hah,Quaternion.Euler(0f,0f,Random.Range(0,360)));
+				hr.playsnd (snd_exp_sub_shurui,bakupos);
+				Instantiate(prefab_exp_sub,bakupos,Quaternion.Euler(0f,0f,Random.Range(0,360)));
 			}
 			
 			movesct (5000,4f);
@@ -507,12 +507,12 @@ public class cat_enemy : cat_basic {
 					deathbaku = 0.08f;
 					hr.camerashake = 0.5f;
 					
-					Vector3 hah = trs.position;
+					Vector3 bakupos = trs.position;
 					float hanni = 2f;
-					hah += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
+					bakupos += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
 					
-					hr.playsnd (snd_exp_sub_shurui2,hah);
-					Instantiate(prefab_exp_sub,hah,Quaternion.Euler(0f,0f,Random.Range(0,360)));
+					hr.playsnd (snd_exp_sub_shurui2,bakupos);
+					Instantiate(prefab_exp_sub,bakupos,Quaternion.Euler(0f,0f,Random.Range(0,360)));
 				}
 				
 			}
@@ -523,12 +523,12 @@ public class cat_enemy : cat_basic {
 					deathbaku = 0.16f;
 					hr.camerashake = 0.5f;
 					
-					Vector3 hah = trs.position;
+					Vector3 bakupos = trs.position;
 					float hanni = 6f;
-					hah += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
+					bakupos += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
 					
-					hr.playsnd (snd_exp_sub_shurui,hah);
-					Instantiate(prefab_exp,hah,Quaternion.Euler(0f,0f,Random.Range(0,360)));
+					hr.playsnd (snd_exp_sub_shurui,bakupos);
+					Instantiate(prefab_exp,bakupos,Quaternion.Euler(0f,0f,Random.Range(0,360)));
 				}
 				
 				if(ude_baku < 0f){
@@ -543,24 +543,24 @@ public class cat_enemy : cat_basic {
 				if(deathbaku < 0f){
 					deathbaku = 0.16f;
 					
-					Vector3 hah = trs.position;
+					Vector3 bakupos = trs.position;
 					float hanni = 6f;
-					hah += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
+					bakupos += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
 					
-					hr.playsnd (snd_exp_sub_shurui,hah);
-					Instantiate(prefab_exp,hah,Quaternion.Euler(0f,0f,Random.Range(0,360)));
+					hr.playsnd (snd_exp_sub_shurui,bakupos);
+					Instantiate(prefab_exp,bakupos,Quaternion.Euler(0f,0f,Random.Range(0,360)));
 				}
 				
 				if(bakubaku < 0f){
 					bakubaku = 0.08f;
 					hr.camerashake = 0.5f;
 					
-					Vector3 hah = trs.position;
+					Vector3 bakupos = trs.position;
 					float hanni = 2f;
-					hah += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
+					bakupos += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
 					
-					hr.playsnd (snd_exp_sub_shurui2,hah);
-					Instantiate(prefab_exp_sub,hah,Quaternion.Euler(0f,0f,Random.Range(0,360)));
+					hr.playsnd (snd_exp_sub_shurui2,bakupos);
+					Instantiate(prefab_exp_sub,bakupos,Quaternion.Euler(0f,0f,Random.Range(0,360)));
 				}
 				
 				if(ude_baku < 0f){
@@ -594,12 +594,12 @@ public class cat_enemy : cat_basic {
 			deathbaku = bakurate;
 			hr.camerashake = 0.5f;
 			
-			Vector3 hah = trs.position;
+			Vector3 bakupos = trs.position;
 			float hanni = bakuhaba;
-			hah += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
+			bakupos += new Vector3(Random.Range(-hanni,hanni),Random.Range(-hanni,hanni),0f);
 			
-			hr.playsnd (snd_exp_sub_shurui2,hah);
-			Instantiate(prefab_exp_sub2,hah,Quaternion.Euler(0f,0f,Random.Range(0,360)));
+			hr.playsnd (snd_exp_sub_shurui2,bakupos);
+			Instantiate(prefab_exp_sub2,bakupos,Quaternion.Euler(0f,0f,Random.Range(0,360)));
 		}
 		
 		
@@ -2432,20 +2432,20 @@ public class cat_enemy : cat_basic {
 		for(int i = 0;i < 4;i ++){
 			
 			Vector3 gonyu = Vector3.zero;
-			Vector3 fek = Vector3.zero;
+			Vector3 yure = Vector3.zero;
 			
 			// Each of the four columns lags the previous one by 0.25 s. The y sway grows with the
 			// index, from 0 for the first to 0.3 for the last.
-			fek.x = Mathf.Sin((Time.time - 0.25f * i) * 4f) * 0.1f;
-			fek.y = Mathf.Sin((Time.time - 0.25f * i) * 4f) * 0.1f * i;
+			yure.x = Mathf.Sin((Time.time - 0.25f * i) * 4f) * 0.1f;
+			yure.y = Mathf.Sin((Time.time - 0.25f * i) * 4f) * 0.1f * i;
 			
 			
-			pos_tr[i + 15].localPosition = gonyu + fek;
-			pos_tr[i + 20].localPosition = gonyu + fek;
-			pos_tr[i + 25].localPosition = gonyu + fek;
-			pos_tr[i + 30].localPosition = gonyu + fek;
+			pos_tr[i + 15].localPosition = gonyu + yure;
+			pos_tr[i + 20].localPosition = gonyu + yure;
+			pos_tr[i + 25].localPosition = gonyu + yure;
+			pos_tr[i + 30].localPosition = gonyu + yure;
 			
-			pos_tr[i + 10].localPosition = gonyu + fek;
+			pos_tr[i + 10].localPosition = gonyu + yure;
 		}
 		
 		if(sct == 0){
@@ -3118,13 +3118,13 @@ public class cat_enemy : cat_basic {
 			// (more negative z) adds 1. The floors below keep the far side from going black.
 			float irokyou = 1f + (-oko.position.z - 0.5f);
 			
-			Color oor = new Color(irokyou * 1.2f,irokyou * 0.8f,irokyou * 0.5f,1f);
+			Color iro = new Color(irokyou * 1.2f,irokyou * 0.8f,irokyou * 0.5f,1f);
 			
-			oor.r = Mathf.Max(oor.r,0.5f);
-			oor.g = Mathf.Max(oor.g,0.3f);
-			oor.b = Mathf.Max(oor.b,0.1f);
+			iro.r = Mathf.Max(iro.r,0.5f);
+			iro.g = Mathf.Max(iro.g,0.3f);
+			iro.b = Mathf.Max(iro.b,0.1f);
 			
-			oko.GetComponent<SpriteRenderer>().color = oor;
+			oko.GetComponent<SpriteRenderer>().color = iro;
 		}
 		
 	}

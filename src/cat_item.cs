@@ -7,7 +7,7 @@ using UnityEngine;
 public class cat_item : MonoBehaviour
 {
 	public cat_hero hr;
-	int gettttt = 0;
+	int sct = 0;
 	public GameObject prefab_get;
 	public int charatype = 0;
 
@@ -25,12 +25,12 @@ public class cat_item : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector2 yji =hr.transform.position - transform.position;
+		Vector2 herosa =hr.transform.position - transform.position;
 		Vector3 rot = new Vector3(0,0,360);
 		
 		
 		// States: 0 drifting, 1 returning rightward after passing x -4.5, 10 homing on the hero.
-		if(gettttt==0 || gettttt==1){
+		if(sct==0 || sct==1){
 			Vector3 gra = new Vector3(-1.5f,0,0);
 			// Speed decays by 12 per second but never below 0.2, so the item keeps moving.
 			spd = Mathf.Max(spd-12*Time.deltaTime,0.2f);
@@ -47,9 +47,9 @@ public class cat_item : MonoBehaviour
 				gra.y = 1.0f;
 			}
 			if(transform.position.x<-4.5f){
-				gettttt=1;
+				sct=1;
 			}
-			if(gettttt==1){
+			if(sct==1){
 				rot.z = 180;
 				gra.x = 2;
 				if(transform.position.x>4.7f){
@@ -58,15 +58,15 @@ public class cat_item : MonoBehaviour
 			}
 		    transform.Translate((vec*spd+gra)*Time.deltaTime, Space.World);
 			// A squared distance under 1.5 (about 1.22 units) starts homing.
-			if(yji.sqrMagnitude<1.5f){
-				gettttt=10;
+			if(herosa.sqrMagnitude<1.5f){
+				sct=10;
 			}
 		}
-		if(gettttt==10){
+		if(sct==10){
 			// Homing moves at 10 units per second and no longer bounces or drifts.
-			transform.Translate(yji.normalized*10*Time.deltaTime, Space.World);
+			transform.Translate(herosa.normalized*10*Time.deltaTime, Space.World);
 			rot.z = 180*4;
-			if(yji.sqrMagnitude<0.1f){
+			if(herosa.sqrMagnitude<0.1f){
 				if(charatype==0){
 					hr.playsnd("snd_item",transform.position);
 					hr.addneko(false);

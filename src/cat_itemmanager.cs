@@ -156,11 +156,11 @@ public class cat_itemmanager : cat_basic
 		itemslist[i].grav-=5*Time.deltaTime;
 				    break;
 		}
-		Vector3 hii =Vector3.zero;
+		Vector3 vel =Vector3.zero;
 		Vector3 a = itemslist[i].pos;
-		hii.x = Mathf.Cos(itemslist[i].houkou*Mathf.Deg2Rad) * itemslist[i].spd;
-		hii.y = Mathf.Sin(itemslist[i].houkou*Mathf.Deg2Rad) * itemslist[i].spd;
-		hii.y += itemslist[i].grav;
+		vel.x = Mathf.Cos(itemslist[i].houkou*Mathf.Deg2Rad) * itemslist[i].spd;
+		vel.y = Mathf.Sin(itemslist[i].houkou*Mathf.Deg2Rad) * itemslist[i].spd;
+		vel.y += itemslist[i].grav;
 		
 		if(hr.sct<5000){
 		    itemslist[i].tgtpos = hr.transform.position;
@@ -229,7 +229,7 @@ public class cat_itemmanager : cat_basic
 		if(itemslist[i].life<0){
 			itemslist[i].sct = 5000;
 		}
-		a += hii*Time.deltaTime;
+		a += vel*Time.deltaTime;
 		itemslist[i].pos = a;
 	    itemslist[i].gam.transform.position = itemslist[i].pos;
 		if(itemslist[i].sct==5000){
@@ -263,10 +263,10 @@ public class cat_itemmanager : cat_basic
 	}
 	void runitem(int i)
 	{
-		Vector3 hii =Vector3.zero;
+		Vector3 vel =Vector3.zero;
 		Vector3 a = itemslist[i].pos;
-		hii.x = Mathf.Cos(itemslist[i].houkou*Mathf.Deg2Rad) * itemslist[i].spd;
-		hii.y = Mathf.Sin(itemslist[i].houkou*Mathf.Deg2Rad) * itemslist[i].spd;
+		vel.x = Mathf.Cos(itemslist[i].houkou*Mathf.Deg2Rad) * itemslist[i].spd;
+		vel.y = Mathf.Sin(itemslist[i].houkou*Mathf.Deg2Rad) * itemslist[i].spd;
 		if(hr.sct<5000){
 		    itemslist[i].tgtpos = hr.transform.position;
 		}
@@ -291,7 +291,7 @@ public class cat_itemmanager : cat_basic
 			itemslist[i].grav = 0;
 		}
 		if(itemslist[i].sct == 0){
-			hii.x -= 1.5f;
+			vel.x -= 1.5f;
 			// Past x -4.5 the item turns and moves right at 3 units per second until x 4.7.
 			if(a.x<-4.5f){
 				itemslist[i].sct = 1;
@@ -306,27 +306,27 @@ public class cat_itemmanager : cat_basic
 			}
 		}
 		if(itemslist[i].sct == 1){
-			hii.x = 3;
+			vel.x = 3;
 			if(a.x>4.7f){
 				itemslist[i].dead = true;
 			}
 			itemslist[i].gam.transform.Rotate(new Vector3(0, 0, -360) * Time.deltaTime);
 		}
-		hii.y += itemslist[i].grav;
-		a += hii*Time.deltaTime;
+		vel.y += itemslist[i].grav;
+		a += vel*Time.deltaTime;
 		// Items stay within y ±3.34.
 		a.y = Mathf.Clamp(a.y, -3.34f,3.34f);
 		if(hr.sct<5000){
 		//マグネット上昇
-		Vector3 aaa = itemslist[i].tgtpos - a;
-		float bm = aaa.sqrMagnitude;
+		Vector3 tgtsa = itemslist[i].tgtpos - a;
+		float tgtkyori_sq = tgtsa.sqrMagnitude;
 		// Squared distance under 3 locks the item into the magnet state.
-		if(bm<3){ itemslist[i].sct = 10;}
+		if(tgtkyori_sq<3){ itemslist[i].sct = 10;}
 		// The pull waits until the item is 0.3 seconds old so it shows its burst first, then moves
 		// 20 units per second.
 		if(itemslist[i].sct==10 && itemslist[i].grd>0.3f){
-			a+=aaa.normalized*Time.deltaTime*20;
-			if(bm<0.1f){
+			a+=tgtsa.normalized*Time.deltaTime*20;
+			if(tgtkyori_sq<0.1f){
 				itemslist[i].sct = 20;
 			}
 		}

@@ -54,8 +54,7 @@ public class ud_basic : MonoBehaviour {
 	/// the activity range, moves, then applies facing.
 	/// </summary>
 	void finaltrans () {
-		Vector3 sms = chr.selfmoving;
-		finaltransition = sms;
+		finaltransition = chr.selfmoving;
 		finaltransition.y += chr.grav_now;
 
 		// Outside the range only movement further outward is cancelled, so the character can still
@@ -279,23 +278,21 @@ public class ud_basic : MonoBehaviour {
 
 	public Vector3 getZdirhero_frompos (Vector3 me) {
 
-		Vector3 jj = Vector3.zero;
-		jj.z = getZdir (me, chr.nearesthero_pos);
-		return jj;
+		Vector3 dir = Vector3.zero;
+		dir.z = getZdir (me, chr.nearesthero_pos);
+		return dir;
 
 	}
 	public Vector3 getYdirhero_frompos (Vector3 me) {
 
-		Vector3 jj = Vector3.zero;
-		jj.y = getYdir (me, chr.nearesthero_pos);
-		return jj;
+		Vector3 dir = Vector3.zero;
+		dir.y = getYdir (me, chr.nearesthero_pos);
+		return dir;
 
 	}
 	public Vector3 getSahero_id (int pos) {
 
-		Vector3 jj = Vector3.zero;
-		jj = chr.nearesthero_pos - chr.pos_t [pos].position;
-		return jj;
+		return chr.nearesthero_pos - chr.pos_t [pos].position;
 	}
 
 	/// <summary>
@@ -446,13 +443,11 @@ public class ud_basic : MonoBehaviour {
 	}
 
 	public float get2dZrol_fromtrans (Transform trs) {
-		float jj = 0;
 		Vector3 my = trs.position;
-		Vector3 hero2 = trs.TransformPoint (Vector3.right*5);
+		Vector3 aheadpos = trs.TransformPoint (Vector3.right*5);
 		my.z = 0;
-		hero2.z = 0;
-		jj = getZdir (my, hero2);
-		return jj;
+		aheadpos.z = 0;
+		return getZdir (my, aheadpos);
 	}
 
 	void checkgod () {
@@ -466,7 +461,7 @@ public class ud_basic : MonoBehaviour {
 	/// constant decspd per second; never overshoots.
 	/// </summary>
 	public float Dec2float (float hairu,float moku,float decspd = 1, bool ease = true) {
-		float jj = hairu;
+		float ret = hairu;
 		//増減値に応じて減らす
 		float hendou = moku - hairu;
 		if (ease == false) {
@@ -479,16 +474,16 @@ public class ud_basic : MonoBehaviour {
 
 		}
 
-		jj = hairu + hendou * Time.deltaTime * decspd;
+		ret = hairu + hendou * Time.deltaTime * decspd;
 
-		if (moku >= hairu && jj > moku) {
-			jj = moku;
+		if (moku >= hairu && ret > moku) {
+			ret = moku;
 		}
-		if (moku < hairu && jj < moku) {
-			jj = moku;
+		if (moku < hairu && ret < moku) {
+			ret = moku;
 		}
 
-		return jj;
+		return ret;
 	}
 
 	/// <summary>
@@ -514,40 +509,40 @@ public class ud_basic : MonoBehaviour {
 
 
 	public bool Turn2pos_Z_id (int posnum,Vector3 pos,float lookspd = 1) {
-		bool ketus = false;
-		float omu = getZdir (chr.pos_t [posnum].position, pos);
-		float oim = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.z, omu, lookspd);
-		chr.pos_t [posnum].rotation = Quaternion.Euler (0, 0, oim);
+		bool tsuita = false;
+		float mokudir = getZdir (chr.pos_t [posnum].position, pos);
+		float newdir = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.z, mokudir, lookspd);
+		chr.pos_t [posnum].rotation = Quaternion.Euler (0, 0, newdir);
 		// Reports arrival when within 1 degree, so callers can wait on the turn.
-		if (Mathf.Abs (Mathf.DeltaAngle (omu, oim)) < 1) {
-			ketus = true;
+		if (Mathf.Abs (Mathf.DeltaAngle (mokudir, newdir)) < 1) {
+			tsuita = true;
 		}
-		return ketus;
+		return tsuita;
 	}
 
 
 	public bool Turn2Hero_Y_id (int posnum,float lookspd = 1) {
-		bool ketus = false;
-		float omu = getYdirhero_frompos (chr.pos_t [posnum].position).y;
-		float oim = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.y, omu, lookspd);
-		chr.pos_t [posnum].rotation = Quaternion.Euler (0, oim,0);
-		if (Mathf.Abs (Mathf.DeltaAngle (omu, oim)) < 1) {
-			ketus = true;
+		bool tsuita = false;
+		float mokudir = getYdirhero_frompos (chr.pos_t [posnum].position).y;
+		float newdir = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.y, mokudir, lookspd);
+		chr.pos_t [posnum].rotation = Quaternion.Euler (0, newdir,0);
+		if (Mathf.Abs (Mathf.DeltaAngle (mokudir, newdir)) < 1) {
+			tsuita = true;
 		}
-		return ketus;
+		return tsuita;
 	}
 
 
 
 	public bool Turn2pos_Y_id (int posnum,Vector3 pos,float lookspd = 1) {
-		bool ketus = false;
-		float omu = getYdir (chr.pos_t [posnum].position, pos);
-		float oim = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.y, omu, lookspd);
-		chr.pos_t [posnum].rotation = Quaternion.Euler (0, oim,0);
-		if (Mathf.Abs (Mathf.DeltaAngle (omu, oim)) < 1) {
-			ketus = true;
+		bool tsuita = false;
+		float mokudir = getYdir (chr.pos_t [posnum].position, pos);
+		float newdir = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.y, mokudir, lookspd);
+		chr.pos_t [posnum].rotation = Quaternion.Euler (0, newdir,0);
+		if (Mathf.Abs (Mathf.DeltaAngle (mokudir, newdir)) < 1) {
+			tsuita = true;
 		}
-		return ketus;
+		return tsuita;
 	}
 
 
@@ -555,43 +550,42 @@ public class ud_basic : MonoBehaviour {
 		if (chr.pos_t [posnum] == null) {
 			return false;
 		}
-		bool ketus = false;
-		float omu = destina;
-		float oim = 0;
+		bool tsuita = false;
+		float newdir = 0;
 		if (relative == false) {
-			oim = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.z, omu, lookspd);
+			newdir = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.z, destina, lookspd);
 		}
 		if (relative == true) {
-			oim = dirtodir_static (chr.pos_t [posnum].localRotation.eulerAngles.z, omu, lookspd);
+			newdir = dirtodir_static (chr.pos_t [posnum].localRotation.eulerAngles.z, destina, lookspd);
 		}
 		if (relative == false) {
-			chr.pos_t [posnum].rotation = Quaternion.Euler (0, 0, oim);
+			chr.pos_t [posnum].rotation = Quaternion.Euler (0, 0, newdir);
 		}
 		if (relative == true) {
-			chr.pos_t [posnum].localRotation = Quaternion.Euler (0, 0, oim);
+			chr.pos_t [posnum].localRotation = Quaternion.Euler (0, 0, newdir);
 		}
-		if (Mathf.Abs (Mathf.DeltaAngle (omu, oim)) < 1) {
-			ketus = true;
+		if (Mathf.Abs (Mathf.DeltaAngle (destina, newdir)) < 1) {
+			tsuita = true;
 		}
-		return ketus;
+		return tsuita;
 	}
 
 	public bool Turn2Hero_Z_id (int posnum,float lookspd = 1) {
 		if (chr.pos_t [posnum] == null) {
 			return false;
 		}
-		bool ketus = false;
-		float omu = getZdirhero_frompos (chr.pos_t [posnum].position).z;
-		float oim = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.z, omu, lookspd);
-		chr.pos_t [posnum].rotation = Quaternion.Euler (0, 0, oim);
-		if (Mathf.Abs (Mathf.DeltaAngle (omu, oim)) < 1) {
-			ketus = true;
+		bool tsuita = false;
+		float mokudir = getZdirhero_frompos (chr.pos_t [posnum].position).z;
+		float newdir = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.z, mokudir, lookspd);
+		chr.pos_t [posnum].rotation = Quaternion.Euler (0, 0, newdir);
+		if (Mathf.Abs (Mathf.DeltaAngle (mokudir, newdir)) < 1) {
+			tsuita = true;
 		}
-		return ketus;
+		return tsuita;
 	}
 
 	public bool Turn2Hero_Z_ontheZeroPlane (int posnum,float lookspd = 1) {
-		bool ketus = false;
+		bool tsuita = false;
 		if (chr.pos_t [posnum] == null) {
 			return false;
 		}
@@ -601,17 +595,16 @@ public class ud_basic : MonoBehaviour {
 		if (Mathf.Abs (sekkaku.z) > 0.05f) {
 			sekkaku = postoZeroPlane (chr.pos_t [posnum].position);
 		}
-		float omu = getZdirhero_frompos (sekkaku).z;
-		float oim = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.z, omu, lookspd);
-		chr.pos_t [posnum].rotation = Quaternion.Euler (0, 0, oim);
-		if (Mathf.Abs (Mathf.DeltaAngle (omu, oim)) < 1) {
-			ketus = true;
+		float mokudir = getZdirhero_frompos (sekkaku).z;
+		float newdir = dirtodir_static (chr.pos_t [posnum].rotation.eulerAngles.z, mokudir, lookspd);
+		chr.pos_t [posnum].rotation = Quaternion.Euler (0, 0, newdir);
+		if (Mathf.Abs (Mathf.DeltaAngle (mokudir, newdir)) < 1) {
+			tsuita = true;
 		}
-		return ketus;
+		return tsuita;
 	}
 
 	public float Rot2Hero_Z_ontheZeroPlane (int posnum,float lookspd = 1) {
-		float oim = 0;
 		if (chr.pos_t [posnum] == null) {
 			return 0;
 		}
@@ -619,39 +612,32 @@ public class ud_basic : MonoBehaviour {
 		if (Mathf.Abs (sekkaku.z) > 0.05f) {
 			sekkaku = postoZeroPlane (chr.pos_t [posnum].position);
 		}
-		oim = getZdirhero_frompos (sekkaku).z;
-		return oim;
+		return getZdirhero_frompos (sekkaku).z;
 	}
 
 	public Quaternion Zrol (float rol) {
-		Quaternion kirckk = Quaternion.Euler (0, 0, rol);
-		return kirckk;
+		return Quaternion.Euler (0, 0, rol);
 	}
 	public Quaternion Yrol (float rol) {
-		Quaternion kirckk = Quaternion.Euler (0, rol,0);
-		return kirckk;
+		return Quaternion.Euler (0, rol,0);
 	}
 
 	public float rand (float kazu) {
-		float kets = Random.Range (-kazu, kazu);
-		return kets;
+		return Random.Range (-kazu, kazu);
 	}
 
 	public Vector3 randXYZ (float kazu) {
-		Vector3 keti = new Vector3 (Random.Range (-kazu, kazu), Random.Range (-kazu, kazu), Random.Range (-kazu, kazu));
-		return keti;
+		return new Vector3 (Random.Range (-kazu, kazu), Random.Range (-kazu, kazu), Random.Range (-kazu, kazu));
 	}
 
 	public Vector3 randXZ (float kazu) {
-		Vector3 keti = new Vector3 (Random.Range (-kazu, kazu), 0, Random.Range (-kazu, kazu));
-		return keti;
+		return new Vector3 (Random.Range (-kazu, kazu), 0, Random.Range (-kazu, kazu));
 	}
 	public Vector3 randXY (float kazu,float kazu_2 = -1) {
 		if (kazu_2 < 0) {
 			kazu_2 = kazu;
 		}
-		Vector3 keti = new Vector3 (Random.Range (-kazu, kazu), Random.Range (-kazu_2, kazu_2), 0);
-		return keti;
+		return new Vector3 (Random.Range (-kazu, kazu), Random.Range (-kazu_2, kazu_2), 0);
 	}
 	public void shoottama (GameObject obje,float zrot,Vector3 trf) {
 		Quaternion roll = Quaternion.Euler (0, 0, zrot);
@@ -691,19 +677,19 @@ public class ud_basic : MonoBehaviour {
 		if (chr.pos_t [posnum] == null) {
 			return;
 		}
-		Vector3 haham = chr.pos_t [posnum].position;
-		Vector3 kop = chr.pos_t [posnum].rotation.eulerAngles;
+		Vector3 tamapos = chr.pos_t [posnum].position;
+		Vector3 tamarol = chr.pos_t [posnum].rotation.eulerAngles;
 		if (settozero == true) {
-			Vector3 heroe = chr.pos_t [posnum].TransformPoint (Vector3.right * 2);
-			Vector3 haheee = chr.pos_t [posnum].TransformPoint (Vector3.zero);
-			kop = new Vector3 (0, 0, getZdir (haheee, heroe));
+			Vector3 aheadpos = chr.pos_t [posnum].TransformPoint (Vector3.right * 2);
+			Vector3 muzzlepos = chr.pos_t [posnum].TransformPoint (Vector3.zero);
+			tamarol = new Vector3 (0, 0, getZdir (muzzlepos, aheadpos));
 
 
-			haham = postoZeroPlane (haham);
+			tamapos = postoZeroPlane (tamapos);
 
 		}
 
-		GameObject hama = Instantiate (chr.pass_prefab [prefabnum], haham, Quaternion.Euler (kop));
+		GameObject hama = Instantiate (chr.pass_prefab [prefabnum], tamapos, Quaternion.Euler (tamarol));
 		ud_basic basic = hama.GetComponent<ud_basic> ();
 		if (basic != null) {
 			// Only prefabs carrying ud_basic get their speed scaled.
@@ -724,7 +710,6 @@ public class ud_basic : MonoBehaviour {
 	/// bounds given reversed are swapped.
 	/// </summary>
 	public int loopint (int atai,int begin = 0,int owari = 10) {
-		int jj = 0;
 		//昇順に合わせての同様のループ
 		if (begin > owari) {
 			int swapp = owari;
@@ -737,8 +722,7 @@ public class ud_basic : MonoBehaviour {
 		if (atai > owari) {
 			atai = begin;
 		}
-		jj = atai;
-		return jj;
+		return atai;
 	}
 
 	public void playanm (Animator anim,string namae,bool saisho = false) {

@@ -82,10 +82,10 @@ public class ud_bullet : ud_basic
         }
         // The sound is looked up by object name in the scene; when no object has that name,
         // nothing plays and nothing fails.
-        GameObject sesesesesese = GameObject.Find(snd_shoot);
-        if (sesesesesese != null)
+        GameObject shootsound = GameObject.Find(snd_shoot);
+        if (shootsound != null)
         {
-            sesesesesese.GetComponent<AudioSource>().Play();
+            shootsound.GetComponent<AudioSource>().Play();
         }
     }
     /// <summary>
@@ -94,17 +94,17 @@ public class ud_bullet : ud_basic
     /// </summary>
     private bool checkgamengai()
     {
-        bool haaa=false;
+        bool gamengai=false;
         Vector3 pos = transform.position;
         if (pos.x < -gamensiz.x || pos.y < -gamensiz.y)
         {
-            haaa = true;
+            gamengai = true;
         }
         if (pos.x > gamensiz.x || pos.y > gamensiz.y)
         {
-            haaa = true;
+            gamengai = true;
         }
-        return haaa;
+        return gamengai;
     }
     private void Update()
     {

@@ -44,11 +44,11 @@ public class ud_god : MonoBehaviour {
 		public int[] ranktype = new int[20], ranktype_easy = new int[20], ranktype_death = new int[20];
 
 		static string[] kara () {
-			string[] jj = new string[20];
-			for (int i = 0; i < jj.Length; i++) {
-				jj [i] = "";
+			string[] hairetu = new string[20];
+			for (int i = 0; i < hairetu.Length; i++) {
+				hairetu [i] = "";
 			}
-			return jj;
+			return hairetu;
 		}
 	}
 
