@@ -2571,14 +2571,14 @@ public class cat_enemy : cat_basic {
 		
 		float hens = transform.rotation.eulerAngles.y;
 		
-		bool dera = true;
+		bool atari_enabled = true;
 		// The collider is only active while the turret faces within 45 degrees of front or back.
 		// Side-on angles between 45 and 135 or 225 and 315 turn it off.
 		if((hens > 45f && hens < 135f) || (hens > 225f && hens < 315f)){
-			dera = false;
+			atari_enabled = false;
 		}
 		
-		GetComponent<Collider2D>().enabled = dera;
+		GetComponent<Collider2D>().enabled = atari_enabled;
 		
 		death_kyo(false,0);
 	}
@@ -3303,14 +3303,14 @@ public class cat_enemy : cat_basic {
 			
 			// Heads for a random point at spd units per second and returns to state 0 once within
 			// 1 unit (squared distance under 1).
-			Vector3 debu = randmoku - pos;
-			pos += debu.normalized * spd * Time.deltaTime;
+			Vector3 mokusa = randmoku - pos;
+			pos += mokusa.normalized * spd * Time.deltaTime;
 			
 			turn2pos(transform,pos,2f);
 			
 			transform.position = pos;
 			
-			if(debu.sqrMagnitude < 1f){
+			if(mokusa.sqrMagnitude < 1f){
 				movesct(0,0f);
 			}
 			// A new tail coroutine starts every frame while in state 0. Each one captures the head

@@ -20,11 +20,11 @@ public class cat_powitem : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector3 gam =  transform.position;
-		if(Mathf.Abs(gam.x)>4){
+		Vector3 pos =  transform.position;
+		if(Mathf.Abs(pos.x)>4){
 			vec.x = -vec.x;
 		}
-		if(Mathf.Abs(gam.y)>3.5f){
+		if(Mathf.Abs(pos.y)>3.5f){
 			vec.y = -vec.y;
 		}
 		

@@ -47,13 +47,13 @@ public class cat_spawner : MonoBehaviour
 		}
 	}
 	void spawn(){
-		Vector3 gam = transform.position;
+		Vector3 spawnpos = transform.position;
 		// Spawned enemies go to z 0, the play plane.
-		gam.z=0;
-	    GameObject hj = Instantiate(emitprefabs,gam,transform.rotation);
-		cat_enemy k = hj.GetComponent<cat_enemy>();
+		spawnpos.z=0;
+	    GameObject teki = Instantiate(emitprefabs,spawnpos,transform.rotation);
+		cat_enemy k = teki.GetComponent<cat_enemy>();
 		if(parenter != null){
-		    parenter.tourolku(hj);
+		    parenter.tourolku(teki);
 		}
 		
 		Destroy(this.gameObject);
