@@ -26,11 +26,11 @@ public class cat_basic : MonoBehaviour
 	public float life=100;
 	public float spd=5;
 	public	float firstlife=100;
-	public Vector3 selfmoving=new Vector3(0,0,0);
-	public Vector3 selfmoving_abs=new Vector3(0,0,0);
+	public Vector3 selfmoving=Vector3.zero;
+	public Vector3 selfmoving_abs=Vector3.zero;
 
-	public Vector3 selfrotate=new Vector3(0,0,0);
-	public Vector3 firstrotate=new Vector3(0,0,0);
+	public Vector3 selfrotate=Vector3.zero;
+	public Vector3 firstrotate=Vector3.zero;
 	public bool manualrotate;
 
 	void Start ()
@@ -311,7 +311,7 @@ public class cat_basic : MonoBehaviour
 	{
 		Vector3 a = you - me;
 		Vector2 a2 = new Vector2(a.x, a.y);
-		Vector2 b = new Vector2(1, 0);
+		Vector2 b = Vector2.right;
 		float dir= Vector2.Angle(a2, b);
 		if (Vector3.Cross(a2, b).z > 0) dir = 360f - dir;
 		return dir;

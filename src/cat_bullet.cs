@@ -73,7 +73,7 @@ public class cat_bullet : MonoBehaviour
 	{
 		Vector3 p = you - me;
 		Vector2 hairetu = new Vector2(p.x,p.y);
-		Vector2 vec = new Vector2(1,0);
+		Vector2 vec = Vector2.right;
 
 		float deg = Vector2.Angle(hairetu,vec);
 		// Returns 0..360 degrees; the cross-product sign turns Angle's 0..180 result into the full
@@ -250,7 +250,7 @@ public class cat_bullet : MonoBehaviour
         if (bullettype == "fixed")
         {
             // Rotation is cleared after moving, so the next frame moves along world +x.
-            transform.rotation = Quaternion.Euler(0,0,0);
+            transform.rotation = Quaternion.identity;
         }
 
 

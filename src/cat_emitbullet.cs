@@ -118,7 +118,7 @@ public class cat_emitbullet:MonoBehaviour{
 	float getZdir(Vector3 me,Vector3 you){
 		Vector3 sa=you-me;
 		Vector2 yajirushi=new Vector2(sa.x , sa.y);
-		Vector2 muki=new Vector2(1,0);
+		Vector2 muki=Vector2.right;
 		float kaku=Vector2.Angle(yajirushi , muki);
 		if(Vector3.Cross(yajirushi , muki).z>0)kaku=360-kaku;
 		return kaku;

@@ -2607,7 +2607,7 @@ public class cat_enemy : cat_basic {
 				for(int i = 1;i < 20;i ++){
 					GameObject imo = Instantiate(gam_tr[0],pos_tr[i].position,pos_tr[i].localRotation);
 					imo.transform.parent = pos_tr[20];
-					imo.transform.localRotation = Quaternion.Euler(0f,0f,0f);
+					imo.transform.localRotation = Quaternion.identity;
 				}
 				ude_baku = 0.6f;
 			}

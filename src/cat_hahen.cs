@@ -31,7 +31,7 @@ public class cat_hahen : MonoBehaviour
     {
         Vector3 myPosition = you - me;
         Vector2 v1 = new Vector2(myPosition.x, myPosition.y);
-        Vector2 v2 = new Vector2(1, 0);
+        Vector2 v2 = Vector2.right;
         float angle = Vector2.Angle(v1, v2);
 
         //２つのベクトルの外積（引数が平行なベクトル時、0を返す）

@@ -30,7 +30,7 @@ public class eu_basic : MonoBehaviour {
 	public float tenmetsu_visi = 0;
 
 	//反転系
-	public Vector3 flipvec = new Vector3( 1 , 1 , 1 );
+	public Vector3 flipvec = Vector3.one;
 	public float flip_sec = 0.5f;
 
 	//空中判定系
@@ -369,7 +369,7 @@ public class eu_basic : MonoBehaviour {
 	{
 		Vector3 diff = you - me;
 		Vector2 diff2 = new Vector2( diff.x , diff.y );
-		Vector2 left = new Vector2( 1 , 0 );
+		Vector2 left = Vector2.right;
 		float ukeret = Vector2.Angle( diff2 , left );
 		float crosr = Vector3.Cross(diff2, left).z;
 		if( crosr > 0 )

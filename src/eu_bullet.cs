@@ -92,7 +92,7 @@ public class eu_bullet : MonoBehaviour {
 	{
 		Vector3 diff = you - me;
 		Vector2 diff2 = new Vector2( diff.x , diff.y );
-		Vector2 left = new Vector2( 1 , 0 );
+		Vector2 left = Vector2.right;
 		float ukeret = Vector2.Angle( diff2 , left );
 		float crosr = Vector3.Cross(diff2, left).z;
 		if( crosr > 0 )

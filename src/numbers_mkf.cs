@@ -86,11 +86,11 @@ public class numbers_mkf : MonoBehaviour
             }
             if (i >= 8 && i < 12)
             {
-                suujis[i].color = new Color(1, 0, 0);
+                suujis[i].color = Color.red;
             }
             if (i >= 12)
             {
-                suujis[i].color = new Color(1, 0, 1);
+                suujis[i].color = Color.magenta;
             }
         }
     }

@@ -90,7 +90,7 @@ public class ud_basic : MonoBehaviour {
 		// muki values other than 1 or -1 leave scale and rotation unchanged.
 		if (chr.nakami != null) {
 			if (chr.muki == 1) {
-				chr.nakami.transform.localScale = new Vector3 (1, 1, 1);
+				chr.nakami.transform.localScale = Vector3.one;
 			}
 			if (chr.muki == -1) {
 				chr.nakami.transform.localScale = new Vector3 (-1, 1, 1);
@@ -98,7 +98,7 @@ public class ud_basic : MonoBehaviour {
 		}
 		if (chr.nakami_rol != null) {
 			if (chr.muki == 1) {
-				chr.nakami_rol.transform.rotation = Quaternion.Euler(0,0,0);
+				chr.nakami_rol.transform.rotation = Quaternion.identity;
 			}
 			if (chr.muki == -1) {
 				chr.nakami_rol.transform.rotation = Quaternion.Euler(0,180,0);
@@ -409,7 +409,7 @@ public class ud_basic : MonoBehaviour {
 	public float getZdir (Vector3 me,Vector3 you) {
 		Vector3 sabun = you - me;
 		Vector2 hiraki = new Vector2 (sabun.x, sabun.y);
-		Vector2 migi = new Vector2 (1, 0);
+		Vector2 migi = Vector2.right;
 		float kakudo = Vector2.Angle (hiraki, migi);
 		if (Vector3.Cross (hiraki, migi).z > 0) {
 			kakudo = 360 - kakudo;

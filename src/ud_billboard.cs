@@ -29,7 +29,7 @@ public class ud_billboard : MonoBehaviour {
 			transform.LookAt (Camera.main.transform.position);
 		}
 		if (fix == true) {
-			transform.rotation = Quaternion.Euler (0, 0, 0);
+			transform.rotation = Quaternion.identity;
 		}
 		if (rolseigen == true) {
 			Vector3 keta = seigenn_oya.rotation.eulerAngles - seigen_sa;

@@ -99,14 +99,14 @@ public class ud_chara : MonoBehaviour
         {
             // muki is expected to be 1 or -1. Any other value leaves the facing as it was.
             if (muki == 1)
-            { nakami.transform.localScale = new Vector3(1, 1, 1); }
+            { nakami.transform.localScale = Vector3.one; }
             if (muki == -1)
             { nakami.transform.localScale = new Vector3(-1, 1, 1); }
         }
         if (nakami_rol != null)
         {
             if (muki == 1)
-            { nakami_rol.transform.rotation = Quaternion.Euler(0, 0, 0); }
+            { nakami_rol.transform.rotation = Quaternion.identity; }
             if (muki == -1)
             { nakami_rol.transform.rotation = Quaternion.Euler(0, 180, 0); }
         }
@@ -435,7 +435,7 @@ public class ud_chara : MonoBehaviour
     {
         Vector3 dird3 = you - me;
         Vector2 dird2 = new Vector2(dird3.x, dird3.y);
-        Vector2 tohokuRE = new Vector2(1,0);
+        Vector2 tohokuRE = Vector2.right;
         float ange = Vector2.Angle(dird2, tohokuRE);
         if (Vector3.Cross(dird2, tohokuRE).z>0)
         {
