@@ -337,8 +337,8 @@ public class cat_enemy : cat_basic {
 		//potatoimo
 		if(aite.tag == "lifter" && charatype == "potato_imo"){
 			hr.playsnd("snd_imobreak",aite.transform.position);
-			GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.Euler(0,0,Random.Range(0f,360f)));
-			GameObject exp2 = Instantiate(prefab_exp,pos,Quaternion.identity);
+			Instantiate(gam_tr[0],pos,Quaternion.Euler(0,0,Random.Range(0f,360f)));
+			Instantiate(prefab_exp,pos,Quaternion.identity);
 			Destroy(gameObject);
 		}
 		
@@ -695,9 +695,9 @@ public class cat_enemy : cat_basic {
 			}
 			
 			if(sct == 5000 && do_second(0f)){
-				GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.identity);
-				GameObject exp2 = Instantiate(gam_tr[0],pos,Quaternion.identity);
-				GameObject exp3 = Instantiate(gam_tr[0],pos,Quaternion.identity);
+				Instantiate(gam_tr[0],pos,Quaternion.identity);
+				Instantiate(gam_tr[0],pos,Quaternion.identity);
+				Instantiate(gam_tr[0],pos,Quaternion.identity);
 			}
 			
 		}
@@ -2702,8 +2702,8 @@ public class cat_enemy : cat_basic {
 		}
 		
 		if(sct == 5000 && do_second(0f)){
-			GameObject exp = Instantiate(gam_tr[0],pos,Quaternion.identity);
-			GameObject exp2 = Instantiate(gam_tr[0],pos,Quaternion.identity);
+			Instantiate(gam_tr[0],pos,Quaternion.identity);
+			Instantiate(gam_tr[0],pos,Quaternion.identity);
 		}
 		
 		death_kyo();
@@ -3357,10 +3357,9 @@ public class cat_enemy : cat_basic {
 	
 	IEnumerator tail(float rag = 0){
 		
-		// The head pose is captured once before the first wait, so every segment is placed on
+		// The head position is captured once before the first wait, so every segment is placed on
 		// where the head was when this coroutine began, not where it is now.
 		Vector3 pos = transform.position;
-		Quaternion rol = transform.rotation;
 		
 		for(int i = 0;i < 7;i ++){
 			yield return new WaitForSeconds(rag);
@@ -3383,7 +3382,6 @@ public class cat_enemy : cat_basic {
 	IEnumerator nikujin_ins(float rag = 0){
 		
 		Vector3 pos = transform.position;
-		Quaternion rol = transform.rotation;
 		
 		// Same trailing-chain scheme as tail, but over 21 segments, with the per-segment delay
 		// taken from spd.

@@ -1184,8 +1184,7 @@ public class cat_hero : cat_basic
 						movesct (22);
 
 
-						Vector2 mada = Vector2.zero;
-						Destroy (Instantiate (bomber_C, mada, Quaternion.identity), 2);
+						Destroy (Instantiate (bomber_C, Vector3.zero, Quaternion.identity), 2);
 
 						Instantiate (bomber_C_lit, new Vector3 (Random.Range (-4.5f, 4.5f), Random.Range (-3.5f, 3.5f), 0), Quaternion.identity);
 						Instantiate (bomber_C_lit, new Vector3 (Random.Range (-4.5f, 4.5f), Random.Range (-3.5f, 3.5f), 0), Quaternion.identity);
@@ -1208,8 +1207,7 @@ public class cat_hero : cat_basic
 						movesct (24);
 
 						//シーン変化（巨大弾）
-						Vector2 mada = Vector2.zero;
-						Destroy (Instantiate (bomber_E, mada, Quaternion.identity), 2);
+						Destroy (Instantiate (bomber_E, Vector3.zero, Quaternion.identity), 2);
 
 					}
 
@@ -1803,10 +1801,9 @@ public class cat_hero : cat_basic
 
 		if (uchikomi >= 1000) {
 			//あふれた分を記録する
-			int amari = uchikomi - 1000;
 			mitsu=true;
 
-			uchikomi = amari;
+			uchikomi -= 1000;
 		}
 		
 		return mitsu;
@@ -1898,9 +1895,7 @@ public class cat_hero : cat_basic
 	{
 
 		//各アイテム加算得点調整
-		int get_score=num;
-
-		if (godde.getscore (get_score)) {
+		if (godde.getscore (num)) {
 			playsnd ("snd_extend", Vector2.zero);
 		}
 
@@ -1912,7 +1907,7 @@ public class cat_hero : cat_basic
 		// Gauge fill in percent, derived from how much of the bomb requirement is already spent.
 		// With the requirement at 1600 and atoneko at 400, this gives (1600-400)/1600*100 = 75.
 		// After nekomax sets atoneko to -1, the value lands just above 100.
-		nekopercent = (bomb_required_neko - atoneko) * 1.0f / bomb_required_neko  * 1.0f * 100;
+		nekopercent = (bomb_required_neko - atoneko) * 1.0f / bomb_required_neko * 100;
 		num_score.allnum=godde.now_score;
 		num_neko.allnum=nekonum;
 		num_credit.allnum=godde.nowcredit;

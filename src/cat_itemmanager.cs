@@ -101,10 +101,9 @@ public class cat_itemmanager : cat_basic
 	{
 		// Types below 2 are collectibles; 2 and above are effects handled here.
 		int ty = itemslist[i].tyoe;
-		int sct = itemslist[i].sct;
 		float grdss = itemslist[i].grd;
 		// sct 0 means not yet initialised; per-type life, jitter and speed are set once.
-		if(sct==0){
+		if(itemslist[i].sct==0){
 			itemslist[i].sct = 1;
 			switch (ty)
 			{

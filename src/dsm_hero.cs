@@ -95,7 +95,7 @@ public class dsm_hero : ud_basic
 		if(test_coingrd<0)
 		{
             // Spawns a coin every 0.3 s at x 13, with z from rand(4).
-            GameObject go = Instantiate(prefab_coin, new Vector3(13, 0, rand(4)), Quaternion.identity);
+            Instantiate(prefab_coin, new Vector3(13, 0, rand(4)), Quaternion.identity);
             test_coingrd = 0.3f;
 		}
 		run();

@@ -657,7 +657,6 @@ public class eu_hero : eu_basic  {
 	void OnTriggerEnter2D(Collider2D aite){
 
 		if (aite.tag == "bullet_enemy") {
-			eu_bullet blt=aite.GetComponent<eu_bullet> ();
 
 
 			movesct (3000);

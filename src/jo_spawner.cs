@@ -87,7 +87,7 @@ public class jo_spawner : MonoBehaviour
 				// prefab_spwn[1] is an optional warning effect; a null or missing slot skips it.
 				if(prefab_spwn.Length > 1 && prefab_spwn[1] != null)
 				{
-					GameObject s = Instantiate(prefab_spwn[1],p,q);
+					Instantiate(prefab_spwn[1],p,q);
 				}
 				spawnstart = 2;
 			}

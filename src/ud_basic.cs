@@ -345,16 +345,11 @@ public class ud_basic : MonoBehaviour {
 	/// overshoots when rotspd*deltaTime is below 1.
 	/// </summary>
 	public float dirtodir_damb (float me,float you,float rotspd) {
-		float ketuss = me;
-			ketuss += Mathf.DeltaAngle (me, you) * rotspd * Time.deltaTime;
-
-		return ketuss;
+		return me + Mathf.DeltaAngle (me, you) * rotspd * Time.deltaTime;
 	}
 	public float dirtodir_static (float me,float you,float rotspd) {
-		float ketuss = me;
 		// Fixed speed in turns per second: rotspd 1 means at most 360 degrees per second.
-		ketuss = Mathf.MoveTowardsAngle (me, you, rotspd * 360 * Time.deltaTime);
-		return ketuss;
+		return Mathf.MoveTowardsAngle (me, you, rotspd * 360 * Time.deltaTime);
 	}
 	public void selfmoving_dec (float kazu,float ika = 0) {
 		//慣性方向への移動を減らす
@@ -491,9 +486,7 @@ public class ud_basic : MonoBehaviour {
 	/// target at +z gives -90.
 	/// </summary>
 	public float getYdir(Vector3 me,Vector3 you) {
-		float gorin = 0;
-		gorin = (Mathf.Atan2(you.z-me.z,you.x-me.x)*180.0f/Mathf.PI);
-		return -gorin;
+		return -(Mathf.Atan2(you.z-me.z,you.x-me.x)*180.0f/Mathf.PI);
 	}
 
 	public void Turn2Hero2D() {

@@ -353,18 +353,14 @@ public class ud_chara : MonoBehaviour
     //回転及びスピード
     public float dirtodir(float me, float you,float rotspd)
     {
-        float hani = me;
         // Proportional turn: it closes rotspd of the gap each second, taking the shortest way
         // around.
-        hani += Mathf.DeltaAngle(me, you) * rotspd * Time.deltaTime;
-        return hani;
+        return me + Mathf.DeltaAngle(me, you) * rotspd * Time.deltaTime;
     }
     public float dirtodir_static(float me, float you, float rotspd)
     {
-        float hani = me;
         // Turns at a constant rotspd full turns per second without overshooting.
-        hani = Mathf.MoveTowardsAngle(me, you,rotspd*360*Time.deltaTime);
-        return hani;
+        return Mathf.MoveTowardsAngle(me, you,rotspd*360*Time.deltaTime);
     }
 
     //二段構え選手
@@ -494,10 +490,8 @@ private void checkgod()
     /// </summary>
     public float getYdir(Vector3 me, Vector3 you)
     {
-        float hani = 0;
         // Angle on the xz plane, negated to match Unity's Y rotation direction.
-        hani = Mathf.Atan2(you.z - me.z, you.x - me.x) * 180 / Mathf.PI;
-        return -hani;
+        return -(Mathf.Atan2(you.z - me.z, you.x - me.x) * 180 / Mathf.PI);
     }
 
     //Y回転
