@@ -64,15 +64,15 @@ public class cat_billboard : MonoBehaviour
 		}
 		if (type == 3)
 		{
-			bool kantan=false;
+			bool hanten=false;
 			// Later checks override earlier ones; eulerAngles.y is never negative, so the result
 			// is flipped exactly when y is at least 90.
-			if (transform.parent.rotation.eulerAngles.y < 90) kantan = false;
-			if (transform.parent.rotation.eulerAngles.y <= -90) kantan = true;
-			if (transform.parent.rotation.eulerAngles.y >= -90) kantan = false;
-			if(transform.parent.rotation.eulerAngles.y >= 90) kantan = true;
+			if (transform.parent.rotation.eulerAngles.y < 90) hanten = false;
+			if (transform.parent.rotation.eulerAngles.y <= -90) hanten = true;
+			if (transform.parent.rotation.eulerAngles.y >= -90) hanten = false;
+			if(transform.parent.rotation.eulerAngles.y >= 90) hanten = true;
 			
-			GetComponent<SpriteRenderer>().flipX = kantan;
+			GetComponent<SpriteRenderer>().flipX = hanten;
 			transform.rotation = Quaternion.Euler(rol);
 			float za = -(transform.position.z - deapth) * ratio;
 			if (sps != null)

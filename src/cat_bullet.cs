@@ -221,11 +221,11 @@ public class cat_bullet : MonoBehaviour
 
 
 							//弾と敵の距離を調べてくらべている(三平方の定理さんは必要ない)
-							float nekolen = (p - transform.position).sqrMagnitude;
-                            if (saikin > nekolen)
+							float kyori_sq = (p - transform.position).sqrMagnitude;
+                            if (saikin > kyori_sq)
                             {
                                 kougekiaite = a;
-                                saikin = nekolen;
+                                saikin = kyori_sq;
                             }
                         }
 

@@ -124,12 +124,12 @@ public class cat_emitbullet:MonoBehaviour{
 		return kaku;
 	}
 	bool checkgamennai(){//ゲーム画面の内側か
-		bool tru=false;
+		bool gamennai=false;
 		Vector3 my=transform.position;
 		// The play area is x within ±4.5 and y within ±3.5.
-		if(my.x>-4.5f && my.x<4.5f && my.y>-3.5f && my.y<3.5f)tru=true;
-		if(gamengai_emitok)tru=true;
-		return tru;
+		if(my.x>-4.5f && my.x<4.5f && my.y>-3.5f && my.y<3.5f)gamennai=true;
+		if(gamengai_emitok)gamennai=true;
+		return gamennai;
 	}
 	void Update(){
 		if(firstok==false){
@@ -190,15 +190,15 @@ public class cat_emitbullet:MonoBehaviour{
 		posit+=transform.TransformVector(offset_zure);
 		if(prefab_bullet==null)return;
 		if(ways>1){
-			float spreadgrd=0;
+			float spreadkaku=0;
 			// For an open fan both ends are included: 30° over 3 ways gives -15, 0, 15. For a full
 			// ring the step is divided by ways so the first and last bullets do not overlap.
-			if(wayspread<359)spreadgrd=wayspread/(ways-1);
-			if(wayspread>=359)spreadgrd=wayspread/ways;
+			if(wayspread<359)spreadkaku=wayspread/(ways-1);
+			if(wayspread>=359)spreadkaku=wayspread/ways;
 			eule.z-=wayspread/2;
 			for(int i=0;i<ways;i++){
 				insta(posit , eule);
-				eule.z+=spreadgrd;
+				eule.z+=spreadkaku;
 			}
 		}
 		if(ways<=1){
@@ -206,9 +206,9 @@ public class cat_emitbullet:MonoBehaviour{
 		}
 	}
 	void insta(Vector3 posit,Vector3 rolt){
-		GameObject name=Instantiate(prefab_bullet,posit,Quaternion.Euler(rolt));
-		if(oya!=null)name.transform.parent=oya;
-		cat_bullet bul=name.GetComponent<cat_bullet>();
+		GameObject tama=Instantiate(prefab_bullet,posit,Quaternion.Euler(rolt));
+		if(oya!=null)tama.transform.parent=oya;
+		cat_bullet bul=tama.GetComponent<cat_bullet>();
 		if(bul!=null){
 			float spdd=spd;
 			// Only on difficulty 2 is the speed randomized by ±10%.
@@ -216,7 +216,7 @@ public class cat_emitbullet:MonoBehaviour{
 			bul.spd=spdd;
 			bul.hr=jiki;//玉にも自機の情報一応渡す
 		}
-		if(muzzleemit)jiki.itmmgr.emiteff(name.transform , 2);
-		Destroy(name , autodeath);
+		if(muzzleemit)jiki.itmmgr.emiteff(tama.transform , 2);
+		Destroy(tama , autodeath);
 	}
 }

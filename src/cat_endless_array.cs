@@ -15,14 +15,14 @@ public class cat_endless_array:MonoBehaviour{
 		mokuhyou-=Time.deltaTime;
 		// The floor keeps the bonus at 100 or more (10000 × 0.01).
 		mokuhyou=Mathf.Max(mokuhyou , 0.01f);//最小値保障
-		bool spawnokok=false;
-		for(int i=0;i<spawnerlist.Count;i++)if(spawnerlist[i]!=null)spawnokok=true;
+		bool spawner_nokori=false;
+		for(int i=0;i<spawnerlist.Count;i++)if(spawnerlist[i]!=null)spawner_nokori=true;
 		// The bonus is paid only once every spawner child is gone, at least one enemy has been
 		// registered, and all registered enemies are destroyed.
-		if(enemylist.Count>0 && spawnokok==false){//何かenemylist作ってそいつらの子供を作ったらゴール
-			bool misyoungi=false;
-			for(int i=0;i<enemylist.Count;i++)if(enemylist[i]!=null)misyoungi=true;
-			if(misyoungi==false){
+		if(enemylist.Count>0 && spawner_nokori==false){//何かenemylist作ってそいつらの子供を作ったらゴール
+			bool teki_nokori=false;
+			for(int i=0;i<enemylist.Count;i++)if(enemylist[i]!=null)teki_nokori=true;
+			if(teki_nokori==false){
 				haraidashi();
 			}
 		}

@@ -681,8 +681,8 @@ public class cat_enemy : cat_basic {
 		
 		if(charatype == "jelly_boss"){
 			if(do_once(0f)){
-				float koseigrd = Random.Range(0.8f,1f);
-				sprren[0].color = new Color(koseigrd,koseigrd,koseigrd,1f);
+				float akarusa = Random.Range(0.8f,1f);
+				sprren[0].color = new Color(akarusa,akarusa,akarusa,1f);
 				
 				pos_tr[0].Translate(0f,0f,Random.Range(-1f,0f));
 				pos_tr[0].rotation = Quaternion.Euler(0f,0f,Random.Range(0,360));
@@ -2687,8 +2687,8 @@ public class cat_enemy : cat_basic {
 	void boss_potatomash_imo(){
 		
 		if(do_once(0f)){
-			float koseigrd = Random.Range(0.8f,1f);
-			sprren[0].color = new Color(koseigrd,koseigrd,koseigrd,1f);
+			float akarusa = Random.Range(0.8f,1f);
+			sprren[0].color = new Color(akarusa,akarusa,akarusa,1f);
 			
 			pos_tr[0].Translate(0f,0f,Random.Range(-1f,0f));
 			pos_tr[0].rotation = Quaternion.Euler(0f,0f,Random.Range(0,360));
@@ -2721,10 +2721,10 @@ public class cat_enemy : cat_basic {
 				
 				// Out of the ten rolls, one wakes slot 0 and one wakes slot 1. The other eight
 				// clear the drop, so about 80% give no item.
-				int he = Random.Range(0,10);
-				if(he == 1){
+				int kuji = Random.Range(0,10);
+				if(kuji == 1){
 					wakegamtr(0);
-				}else if(he == 2){
+				}else if(kuji == 2){
 					wakegamtr(1);
 				}else{
 					prefab_item = null;
@@ -2743,15 +2743,14 @@ public class cat_enemy : cat_basic {
 	
 	void boss_mokuren_shuttle(){
 		
-		// This local hides the randmoku field, so the target is reset each frame and the field is
-		// left alone.
-		Vector3 randmoku = Vector3.zero;
+		// The target starts at zero each frame.
+		Vector3 moku = Vector3.zero;
 		
 		//after
 		if(sct == 0){
 			
-			randmoku.x = 2f;
-			randmoku.y = 0f;
+			moku.x = 2f;
+			moku.y = 0f;
 			
 			if(gam_tr[18] == null){
 				wakegamtr(16);
@@ -2831,7 +2830,7 @@ public class cat_enemy : cat_basic {
 		
 		// Moves by the gap times deltaTime, so the shuttle eases toward its target and slows as it
 		// nears it.
-		transform.Translate((randmoku - pos) * Time.deltaTime);
+		transform.Translate((moku - pos) * Time.deltaTime);
 		
 	}
 	
@@ -2859,7 +2858,7 @@ public class cat_enemy : cat_basic {
 	
 	void boss_mokumokuren(){
 		
-		Vector3 randmoku = Vector3.zero;
+		Vector3 moku = Vector3.zero;
 		
 		if(sct == 0){
 			
@@ -2892,8 +2891,8 @@ public class cat_enemy : cat_basic {
 			
 			turn2dir(pos_tr[1], 0, 1f);
 			
-			randmoku.x = 2f;
-			randmoku.y = 0f;
+			moku.x = 2f;
+			moku.y = 0f;
 			
 			movesct(sct + 1,2f);
 		}
@@ -2905,8 +2904,8 @@ public class cat_enemy : cat_basic {
 				wakegamtr(3);
 			}
 			
-			randmoku.x = 2f;
-			randmoku.y = -2f;
+			moku.x = 2f;
+			moku.y = -2f;
 			
 			//homing
 			if(grd > 4f){
@@ -2918,8 +2917,8 @@ public class cat_enemy : cat_basic {
 		if(sct == 3){
 			turn2dir(pos_tr[1], 0, 1f);
 			
-			randmoku.x = -2f;
-			randmoku.y = 0f;
+			moku.x = -2f;
+			moku.y = 0f;
 			
 			
 			if(grd > 0.5f){
@@ -2938,8 +2937,8 @@ public class cat_enemy : cat_basic {
 		if(sct == 4){
 			
 			
-			randmoku.x = 3f;
-			randmoku.y = 0f;
+			moku.x = 3f;
+			moku.y = 0f;
 			
 			if(do_once(3f)){
 				hr.playsnd_num(26,pos);
@@ -2976,7 +2975,7 @@ public class cat_enemy : cat_basic {
 		
 		// Same easing pull as the shuttle. The target is set by the current state and is the
 		// origin when no state sets it.
-		transform.Translate((randmoku - pos) * Time.deltaTime);
+		transform.Translate((moku - pos) * Time.deltaTime);
 		
 		
 		//donigeyo

@@ -29,8 +29,8 @@ public class cat_hahen : MonoBehaviour
 
     public float getZdir(Vector3 me, Vector3 you)
     {
-        Vector3 myPosition = you - me;
-        Vector2 v1 = new Vector2(myPosition.x, myPosition.y);
+        Vector3 sa = you - me;
+        Vector2 v1 = new Vector2(sa.x, sa.y);
         Vector2 v2 = Vector2.right;
         float angle = Vector2.Angle(v1, v2);
 

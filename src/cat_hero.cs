@@ -1089,15 +1089,15 @@ public class cat_hero : cat_basic
 				}
 				//射撃中は砲台の向きを変えられる
 				if (godde.keyz > 0) {
-						float turn_year_time = 2;
+						float turnspd = 2;
 						if (godde.keyup > 0) {
 							rotmoku = -89;
-							turn2dir (pos_tr [51], rotmoku, turn_year_time);
+							turn2dir (pos_tr [51], rotmoku, turnspd);
 						}
 
 						if (godde.keyup < 0) {
 							rotmoku = 89;
-							turn2dir (pos_tr [51], rotmoku, turn_year_time);
+							turn2dir (pos_tr [51], rotmoku, turnspd);
 						}
 						//上下が中立
 						if (godde.keyup == 0) {
@@ -1113,7 +1113,7 @@ public class cat_hero : cat_basic
 								if (nowangle < 0) {
 									rotmoku = -0.01f;
 								}
-								turn2dir (pos_tr [51], rotmoku, turn_year_time);
+								turn2dir (pos_tr [51], rotmoku, turnspd);
 							}
 							//右入力は９０度（近づける方のみ許可）
 							if (godde.keyright > 0) {
@@ -1123,7 +1123,7 @@ public class cat_hero : cat_basic
 								if (nowangle < 0) {
 									rotmoku = -89;
 								}
-								turn2dir (pos_tr [51], rotmoku, turn_year_time);
+								turn2dir (pos_tr [51], rotmoku, turnspd);
 
 							}
 

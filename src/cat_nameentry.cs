@@ -17,7 +17,7 @@ public class cat_nameentry : cat_basic {
 	public	AudioSource	[]aud;
 	string	tmpmoji=string.Empty;
 	float	rendax;
-	float	x06;
+	float	rendagrd;
 	// Use this for initialization
 	void Start ()
 	{
@@ -123,13 +123,13 @@ public class cat_nameentry : cat_basic {
 		if(godde.keyup!=0){rendax+=Time.deltaTime;}
 		if(rendax>0.5f)
 		{
-		x06-=Time.deltaTime;
+		rendagrd-=Time.deltaTime;
 		}
-		if((godde.keyright==0)&&(godde.keyup==0)){x06=0;rendax=0;}
+		if((godde.keyright==0)&&(godde.keyup==0)){rendagrd=0;rendax=0;}
 		bool	keysyori=false;
-		if(x06<0)
+		if(rendagrd<0)
 		{
-			x06=0.1f;
+			rendagrd=0.1f;
 			keysyori=true;
 		}
 		if((sct>=0)&&(sct<=3))

@@ -31,9 +31,9 @@ public class cat_ranking : cat_basic
 			}
 		if(sct==11)
 		{
-			float spd=3.0f;
-			if(godde.keyup>0){scroll_manual-=spd*Time.deltaTime;}
-			if(godde.keyup<0){scroll_manual+=spd*Time.deltaTime;}
+			float scrollspd=3.0f;
+			if(godde.keyup>0){scroll_manual-=scrollspd*Time.deltaTime;}
+			if(godde.keyup<0){scroll_manual+=scrollspd*Time.deltaTime;}
 
 			// Manual scroll range; upward input lowers the value toward 15.21.
 			scroll_manual=Mathf.Clamp(scroll_manual,15.21f,20.1f);

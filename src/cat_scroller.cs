@@ -16,16 +16,16 @@ public class cat_scroller : MonoBehaviour
 			if(loopmuki==false){
 			    if (newPos.x > loopx[1])
 			    {
-			    	float power = newPos.x - loopx[1];
-			    	newPos.x = loopx[0] + power;
+			    	float amari = newPos.x - loopx[1];
+			    	newPos.x = loopx[0] + amari;
 			    }
 			}
 			if(loopmuki==true){
 			    // Leftward loop uses the same rule from the other end: x -0.2 becomes 9.8.
 			    if (newPos.x < loopx[0])
 			    {
-			    	float power = newPos.x - loopx[0];
-			    	newPos.x = loopx[1] + power;
+			    	float amari = newPos.x - loopx[0];
+			    	newPos.x = loopx[1] + amari;
 			    }
 			}
 		}

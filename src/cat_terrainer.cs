@@ -12,11 +12,11 @@ public class cat_terrainer : MonoBehaviour
 			return;
 		}
 		// x follows the target's z at one third, opposite sign; e.g. z 9 gives x -3.
-		Vector3 gam = new Vector3(-moku.transform.position.z/3,0,0);
+		Vector3 newpos = new Vector3(-moku.transform.position.z/3,0,0);
 		// Writes only on change, which keeps edit-mode updates quiet.
-		if(pastpos!=gam){
-		    transform.position = gam;
-			pastpos = gam;
+		if(pastpos!=newpos){
+		    transform.position = newpos;
+			pastpos = newpos;
 		}
 	}
 }

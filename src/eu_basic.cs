@@ -369,9 +369,9 @@ public class eu_basic : MonoBehaviour {
 	{
 		Vector3 diff = you - me;
 		Vector2 diff2 = new Vector2( diff.x , diff.y );
-		Vector2 left = Vector2.right;
-		float ukeret = Vector2.Angle( diff2 , left );
-		float crosr = Vector3.Cross(diff2, left).z;
+		Vector2 migi = Vector2.right;
+		float ukeret = Vector2.Angle( diff2 , migi );
+		float crosr = Vector3.Cross(diff2, migi).z;
 		if( crosr > 0 )
 		{
 			ukeret = 360 - ukeret;
@@ -389,8 +389,8 @@ public class eu_basic : MonoBehaviour {
 		// spee is in full turns per second; the return value is true once within 1 degree of the
 		// target.
 		fromEuler.z = Mathf.MoveTowardsAngle(fromEuler.z, tgt_z , spee*360*Time.deltaTime);
-		float jisatsu = Mathf.DeltaAngle( fromEuler.z , tgt_z );
-		if( Mathf.Abs( jisatsu ) < 1 )
+		float sa = Mathf.DeltaAngle( fromEuler.z , tgt_z );
+		if( Mathf.Abs( sa ) < 1 )
 		{
 			ret = true;
 		}
@@ -407,8 +407,8 @@ public class eu_basic : MonoBehaviour {
 		Vector3 fromEuler = trs.rotation.eulerAngles;
 		float tgt_z = dir;
 		fromEuler.z = Mathf.MoveTowardsAngle(fromEuler.z, tgt_z , spee*360*Time.deltaTime);
-		float jisatsu = Mathf.DeltaAngle( fromEuler.z , tgt_z );
-		if( Mathf.Abs( jisatsu ) < 1 )
+		float sa = Mathf.DeltaAngle( fromEuler.z , tgt_z );
+		if( Mathf.Abs( sa ) < 1 )
 		{
 			ret = true;
 		}

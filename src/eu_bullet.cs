@@ -92,9 +92,9 @@ public class eu_bullet : MonoBehaviour {
 	{
 		Vector3 diff = you - me;
 		Vector2 diff2 = new Vector2( diff.x , diff.y );
-		Vector2 left = Vector2.right;
-		float ukeret = Vector2.Angle( diff2 , left );
-		float crosr = Vector3.Cross(diff2, left).z;
+		Vector2 migi = Vector2.right;
+		float ukeret = Vector2.Angle( diff2 , migi );
+		float crosr = Vector3.Cross(diff2, migi).z;
 		if( crosr > 0 )
 		{
 			ukeret = 360 - ukeret;

@@ -47,9 +47,9 @@ public class eu_hero : eu_basic  {
 	}
 
 
-	public void pickweapons(int nyme = 1){
-		nowweapon = nyme;
-		sprren [1].sprite = spr [nyme];
+	public void pickweapons(int bukitype = 1){
+		nowweapon = bukitype;
+		sprren [1].sprite = spr [bukitype];
 		movesct (2050, 0);
 	}
 
@@ -727,12 +727,12 @@ public class eu_hero : eu_basic  {
 					continue;
 				}
 				Vector3 dist = chrs [j].transform.position - chrs [i].transform.position;
-				float disty = dist.magnitude;
+				float kyori = dist.magnitude;
 				float kasanari_test = chrs [i].kasanari_length + chrs [j].kasanari_length;
 				dist.z = 0;
 				dist.y = 0;
 
-				if (disty <kasanari_test &&
+				if (kyori <kasanari_test &&
 					chrs [j].kasanari_strengs <= chrs [i].kasanari_strengs
 				) {
 					chrs [j].kasanari_pushvec =dist*3f;

@@ -23,12 +23,12 @@ public class jo_door : MonoBehaviour
     {
         // If zones overlap, the last match wins; if the door is in no zone, myzone stays null and
         // Update throws once the door is open.
-        ud_camerazone[] sframeobj=(ud_camerazone[])FindObjectsOfType(typeof(ud_camerazone));
-        for(int i=0;i<sframeobj.Length;i++ )
+        ud_camerazone[] zones=(ud_camerazone[])FindObjectsOfType(typeof(ud_camerazone));
+        for(int i=0;i<zones.Length;i++ )
         {
-            if (sframeobj[i].check_inner(transform.position))
+            if (zones[i].check_inner(transform.position))
             {
-                myzone = sframeobj[i];
+                myzone = zones[i];
             }
         }
     }

@@ -751,10 +751,10 @@ public class ud_basic : MonoBehaviour {
 	/// The sound object is looked up by name each call; a missing name plays nothing.
 	/// </summary>
 	public void playsnd (string namae) {
-		GameObject ket = GameObject.Find (namae);
-		if (ket == null) {
+		GameObject snd = GameObject.Find (namae);
+		if (snd == null) {
 			return;
 		}
-		ket.GetComponent<ud_sound> ().sndplay (transform.position);
+		snd.GetComponent<ud_sound> ().sndplay (transform.position);
 	}
 }

@@ -62,11 +62,11 @@ public class ud_camera : MonoBehaviour {
     {
         if (tgt != null)
         {
-            Vector3 roll_now = tgt.position + offset;
+            Vector3 mokupos = tgt.position + offset;
             // Aims one unit ahead along the target's facing, so the view leads in the direction
             // the target looks.
-            roll_now += tgt.TransformDirection(Vector3.right);
-            calc = roll_now;
+            mokupos += tgt.TransformDirection(Vector3.right);
+            calc = mokupos;
             if (limitation_enabled == true)//カメラ制限位置
             {
                 // limitation[0] must hold the minimum corner and limitation[1] the maximum on

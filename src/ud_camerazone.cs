@@ -29,11 +29,11 @@ public class ud_camerazone : MonoBehaviour
 	public bool check_inner(Vector3 pos)
 	{
 		bool hfbol=false;
-		Vector3 pcp=transform.localScale/2;
-        if (pos.x > transform.position.x - pcp.x)
-        if (pos.x < transform.position.x + pcp.x)
-        if (pos.z > transform.position.z - pcp.z)
-        if (pos.z < transform.position.z + pcp.z)
+		Vector3 haba=transform.localScale/2;
+        if (pos.x > transform.position.x - haba.x)
+        if (pos.x < transform.position.x + haba.x)
+        if (pos.z > transform.position.z - haba.z)
+        if (pos.z < transform.position.z + haba.z)
         {
             hfbol = true;
         }
@@ -43,15 +43,15 @@ public class ud_camerazone : MonoBehaviour
 	void Update () 
 	{
 		inner=false;
-		Vector3 pcp=transform.localScale/2;
+		Vector3 haba=transform.localScale/2;
 		// Unlike check_inner, this test also includes y.
-		if(tgt.position.x>transform.position.x-pcp.x)
-		if(tgt.position.x<transform.position.x+pcp.x)
-		if(tgt.position.y>transform.position.y-pcp.y)
-		if(tgt.position.y<transform.position.y+pcp.y)
+		if(tgt.position.x>transform.position.x-haba.x)
+		if(tgt.position.x<transform.position.x+haba.x)
+		if(tgt.position.y>transform.position.y-haba.y)
+		if(tgt.position.y<transform.position.y+haba.y)
 		{
-			if(tgt.position.z>transform.position.z-pcp.z)
-			if(tgt.position.z<transform.position.z+pcp.z)
+			if(tgt.position.z>transform.position.z-haba.z)
+			if(tgt.position.z<transform.position.z+haba.z)
 			{
 				inner=true;
 			}

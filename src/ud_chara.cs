@@ -201,16 +201,16 @@ public class ud_chara : MonoBehaviour
     /// <returns></returns>
     public bool checkdandori(int dandorinum=0,float gradee=0)
     {
-        bool dispof = false;
+        bool ketsu = false;
         if (dand[dandorinum] == false)
         {
             if (grd >= gradee)
             {
-                dispof = true;
+                ketsu = true;
                 dand[dandorinum] = true;
             }
         }
-        return dispof;
+        return ketsu;
     }
     private void sectioncheck()
     {
@@ -431,9 +431,9 @@ public class ud_chara : MonoBehaviour
     {
         Vector3 dird3 = you - me;
         Vector2 dird2 = new Vector2(dird3.x, dird3.y);
-        Vector2 tohokuRE = Vector2.right;
-        float ange = Vector2.Angle(dird2, tohokuRE);
-        if (Vector3.Cross(dird2, tohokuRE).z>0)
+        Vector2 migi = Vector2.right;
+        float ange = Vector2.Angle(dird2, migi);
+        if (Vector3.Cross(dird2, migi).z>0)
         {
             ange = 360 - ange;
         }
@@ -455,19 +455,19 @@ private void checkgod()
       
         // With ease on, the step is the gap times decspd each second. With it off, the step is a
         // constant 1 times decspd. The result is held at moku in both cases.
-        float spd=moku - hairu;
+        float hendou=moku - hairu;
         if (ease==false)
         {
-            if (spd >= 0)
+            if (hendou >= 0)
             {
-                spd = 1;
+                hendou = 1;
             }
-            if (spd < 0)
+            if (hendou < 0)
             {
-                spd = -1;
+                hendou = -1;
             }
         }
-        kazu = hairu + spd * Time.deltaTime * decspd;
+        kazu = hairu + hendou * Time.deltaTime * decspd;
         if (moku >= hairu)
         {
             if (kazu > moku)
@@ -548,11 +548,11 @@ private void checkgod()
 
     public void shoottama_trans(GameObject obje,Transform trf,float deadbyou=-1 )
     {
-        var constructor=Instantiate(obje, trf.position, trf.rotation);
+        var tama=Instantiate(obje, trf.position, trf.rotation);
         if (deadbyou >0)
         {
             // deadbyou at or below zero keeps the instance forever.
-            Destroy(constructor, deadbyou);
+            Destroy(tama, deadbyou);
         }
     }
   }

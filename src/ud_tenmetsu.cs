@@ -7,8 +7,8 @@ public class ud_tenmetsu : MonoBehaviour
 {
 	GameObject tenmesh;
 	SpriteRenderer sprr;
-	MeshRenderer mat;
-	SkinnedMeshRenderer mat2;
+	MeshRenderer mshren;
+	SkinnedMeshRenderer skinren;
 	
 	public bool sprite_or_3d;
 	public bool mesh_or_skinned;
@@ -28,8 +28,8 @@ public class ud_tenmetsu : MonoBehaviour
 	{
 		tenmesh=gameObject;
 		sprr=GetComponent<SpriteRenderer>();
-		mat=GetComponent<MeshRenderer>();
-		mat2=GetComponent<SkinnedMeshRenderer>();
+		mshren=GetComponent<MeshRenderer>();
+		skinren=GetComponent<SkinnedMeshRenderer>();
 	}
 	
 	void Update () 
@@ -86,8 +86,8 @@ public class ud_tenmetsu : MonoBehaviour
 			
 			if(sprite_or_3d)
 			{
-				if(mat!=null){mat.material.SetColor("_Emission",flairo*hfadevalue);}
-				if(mat2!=null){mat2.material.SetColor("_Emission",flairo*hfadevalue);}
+				if(mshren!=null){mshren.material.SetColor("_Emission",flairo*hfadevalue);}
+				if(skinren!=null){skinren.material.SetColor("_Emission",flairo*hfadevalue);}
 			}
 		}
 		// Resetting to black every frame with no flash keeps a stale tint from staying after the
@@ -100,8 +100,8 @@ public class ud_tenmetsu : MonoBehaviour
 			}
 			if(sprite_or_3d)
 			{
-				if(mat!=null){mat.material.SetColor("_Emission",Color.black);}
-				if(mat2!=null){mat2.material.SetColor("_Emission",Color.black);}
+				if(mshren!=null){mshren.material.SetColor("_Emission",Color.black);}
+				if(skinren!=null){skinren.material.SetColor("_Emission",Color.black);}
 				
 			}
 		}
