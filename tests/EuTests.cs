@@ -28,7 +28,7 @@ public class EuTests
 	}
 	static GameObject shot(GameObject prefab, Vector3 at, float zrot = 0)
 	{
-		return (GameObject)UnityEngine.Object.Instantiate(prefab, at, Quaternion.Euler(0, 0, zrot));
+		return UnityEngine.Object.Instantiate(prefab, at, Quaternion.Euler(0, 0, zrot));
 	}
 
 	[Fact]
